@@ -1,0 +1,12 @@
+namespace InControl
+{
+	/// <summary>
+	/// Severity levels for LogMessage.
+	/// </summary>
+	public enum LogMessageType
+	{
+		Info,
+		Warning,
+		Error
+	}
+}

@@ -1,0 +1,14 @@
+namespace Newtonsoft.Json.Converters
+{
+  /// <summary>
+  /// Version is read-only, while Encoding and Standalone can be changed on the declaration.
+  /// </summary>
+  internal interface IXmlDeclaration : IXmlNode
+  {
+    string Version { get; }
+
+    string Encoding { get; set; }
+
+    string Standalone { get; set; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Newtonsoft.Json.Utilities
+{
+  /// <summary>
+  /// Factory that builds a T with no arguments.
+  /// </summary>
+  internal delegate T Creator<T>();
+}
