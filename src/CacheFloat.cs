@@ -4,7 +4,7 @@ using UnityEngine;
 /// Holds a formula result and recomputes it only when enough time has passed since the last
 /// computation.
 /// </summary>
-public struct CacheFloat
+public class CacheFloat
 {
 	private float time;
 	private float value;

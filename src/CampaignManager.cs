@@ -1,14 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum CampaignScreenResult
-{
-    Team,
-    Conference,
-    Elimination,
-    Playoffs
-}
-
 /// <summary>
 /// Lazily created singleton that owns the three save slots and writes the whole tree to storage
 /// after each change.

@@ -34,6 +34,7 @@ public class QUAVITIATeamPlayer : MonoBehaviour
         if(playerConfig == null)
         {
             Debug.Log("player config is null.fuck that shit!!");
+            playerConfig = Resources.Load("Players/Players") as PlayerConfig;
         }
         // The list and playerCount are replaced on every call, so they always belong to the last
         // team passed in.
@@ -136,7 +137,7 @@ public class QUAVITIATeamPlayer : MonoBehaviour
             details.dunk.text   = currentPlayer.dunk.ToString();
             details.pass.text   = currentPlayer.pass.ToString();
             details.drible.text = currentPlayer.dribble.ToString();
-            details.steal.text  = currentPlayer.dribble.ToString();
+            details.steal.text  = currentPlayer.steal.ToString();
             details.block.text  = currentPlayer.block.ToString();
             details.clutch.text = currentPlayer.jerseyNumber.ToString();
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class TitleScreen : MonoBehaviour 
 {
@@ -30,6 +31,14 @@ public class TitleScreen : MonoBehaviour
         renrivikLogoAnim.Play("renrivikLogoAnim");
         tapCatchAnim.Play("tapToStartAnim");
         quavitiaSlamLogoAnim.Play ("quavitiaSlamLogoAnim");
+        StartCoroutine(WaitForIntro(quavitiaLogoAnim, renrivikLogoAnim, tapCatchAnim, quavitiaSlamLogoAnim));
+    }
+
+    IEnumerator WaitForIntro(params PBAUIAnimationEvent[] anims)
+    {
+        foreach(PBAUIAnimationEvent anim in anims)
+            while(anim.isPlaying()) yield return null;
+        animationDone = true;
     }
 
     public void GoToMainScreen()

@@ -1,0 +1,161 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class AvatarTests
+{
+	static bool registered;
+
+	static void Load (string scene)
+	{
+		if (!registered) { GameScenes.Register(); registered = true; }
+		Engine.Reset();
+		BSGameManager.Reset();
+		Engine.LoadScene(scene);
+	}
+
+	static string[] AdEvents (string placement)
+	{
+		return Engine.Output.Where(l => l.StartsWith("[analytics] AdScroll:" + placement + ":")).ToArray();
+	}
+
+	[Fact]
+	public void CourtAdsRotateAndTheFloorIsCombined ()
+	{
+		Load("Test_101");
+		AdsConfig config = Resources.Load<AdsConfig>("Ads/AdsConfig");
+		AdModel first = config.courtSide[0];
+		Engine.Seconds(first.duration + 4);
+		Assert.Equal(new[] { "[analytics] AdScroll:CourtSide:" + first.id + " " + first.duration }, AdEvents("CourtSide"));
+		Texture floor = Engine.Find("CourtFloor").GetComponent<MeshRenderer>().material.mainTexture;
+		Assert.Equal(256, floor.width);
+	}
+
+	/// <summary>
+	/// Each board shows the placement's ads in order and wraps; only the first board of a placement
+	/// reports, once per completed display, with the ad's duration.
+	/// </summary>
+	[Fact]
+	public void AdsRotateInOrderAndReportEachDisplayOnce ()
+	{
+		Load("Test_101");
+		AdsConfig config = Resources.Load<AdsConfig>("Ads/AdsConfig");
+		var ads = config.courtSide;
+		Engine.Step();
+		Image board = Engine.Find("CourtSide1/BlockA/Ad0").GetComponent<Image>();
+		Assert.Equal(ads[0].spriteLocation[0].Split('/').Last(), board.sprite.name);
+		float wipe = 1 / 0.3f + 0.2f, time = 0;
+		for (int i = 0; i <= ads.Count; i++) {
+			AdModel ad = ads[i % ads.Count];
+			Engine.Seconds(ad.duration + wipe);
+			time += ad.duration + wipe;
+			Assert.Equal("[analytics] AdScroll:CourtSide:" + ad.id + " " + ad.duration, AdEvents("CourtSide").Last());
+			Assert.Equal(i + 1, AdEvents("CourtSide").Length);
+		}
+	}
+
+	[Fact]
+	public void PreviewRowIsDressedAndTurns ()
+	{
+		Load("AvatarPreview");
+		Engine.Step();
+		PlayerConfig players = Resources.Load<PlayerConfig>("Players/Players");
+		var visible = players.basketplayers.Where(p => !p.isHidden).ToList();
+		Transform row = Engine.Find("PlayerLoader").transform;
+		Assert.Equal(visible.Count, row.childCount);
+		JerseyModifier jersey = row.GetChild(0).GetComponent<JerseyModifier>();
+		Assert.Contains("#" + visible[0].jerseyNumber + " " + visible[0].lastName, jersey.jerseyRenderer.material.name);
+		float yaw = row.GetChild(0).eulerAngles.y;
+		Engine.Seconds(1);
+		Assert.Equal(yaw + 20, row.GetChild(0).eulerAngles.y, 1);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void JerseyTakesTheSidesMaterialAndFontColour (bool isHome)
+	{
+		Load("AvatarPreview");
+		Engine.Step();
+		BasketballTeam team = Resources.Load<TeamConfig>("Teams/Teams").teams[1];
+		Engine.Find("CustomAvatar").GetComponent<AvatarCustomizer>().UpdateNameAndNumberInTexture(team.TeamID, 23, "Ramos", isHome);
+		JerseyModifier jersey = Engine.Find("CustomAvatar").GetComponent<JerseyModifier>();
+		Material side = Resources.Load<Material>(isHome ? team.homeJerseyLocation : team.awayJerseyLocation);
+		Assert.Equal(side.name + " #23 Ramos " + (isHome ? team.homeFontColor : team.awayFontColor), jersey.jerseyRenderer.material.name);
+	}
+
+	/// <summary>
+	/// userJerseyIndex 0 dresses team 1 (Ginebra when nothing is selected) at home and team 2 away;
+	/// any other value swaps them. Each jersey carries its player's number and name.
+	/// </summary>
+	[Theory]
+	[InlineData(0, "ginebra_home", "talkntext_away")]
+	[InlineData(1, "ginebra_away", "talkntext_home")]
+	public void MatchJerseysFollowTheHomeSide (int userJerseyIndex, string team1Jersey, string team2Jersey)
+	{
+		BSGameManager.userJerseyIndex = userJerseyIndex;
+		Load("Test_101");
+		Engine.Step();
+		BSGameManager.userJerseyIndex = 0;
+		TeamConfig teams = Resources.Load<TeamConfig>("Teams/Teams");
+		foreach (string player in new[] { "Player1", "Teammate", "MatchUp1", "MatchUp2" }) {
+			JerseyModifier jersey = Engine.Find(player).GetComponentInChildren<JerseyModifier>();
+			bool team1 = player.StartsWith("Player") || player == "Teammate";
+			BasketballTeam team = teams.GetTeam(team1 ? Teams.Ginebra : Teams.TalkNText);
+			string side = team1 ? team1Jersey : team2Jersey;
+			Color font = side.EndsWith("home") ? team.homeFontColor : team.awayFontColor;
+			BasketPlayer stats = Resources.Load<PlayerConfig>("Players/Players").basketplayers.Single(p => p.lastName == jersey.name && p.team == team.TeamID);
+			Assert.Equal(side + " #" + stats.jerseyNumber + " " + stats.lastName + " " + font, jersey.jerseyRenderer.material.name);
+		}
+	}
+
+	/// <summary>
+	/// The avatar turns from south-east to each heading; North and South keep the mirroring they had.
+	/// </summary>
+	[Theory]
+	[InlineData(0, FacingDirection.North, "back", -1)]
+	[InlineData(40, FacingDirection.NorthEast, "back", -1)]
+	[InlineData(95, FacingDirection.East, "side", -1)]
+	[InlineData(180, FacingDirection.South, "front", -1)]
+	[InlineData(-140, FacingDirection.SouthWest, "front", 1)]
+	[InlineData(270, FacingDirection.West, "side", 1)]
+	[InlineData(310, FacingDirection.NorthWest, "back", 1)]
+	public void FaceFollowsTheHeading (float yaw, FacingDirection direction, string head, float scaleX)
+	{
+		Load("AvatarPreview");
+		GameObject avatar = Engine.Find("CustomAvatar");
+		FaceSwapper face = avatar.GetComponent<FaceSwapper>();
+		avatar.transform.eulerAngles = new Vector3(0, 135, 0);
+		Engine.Step();
+		avatar.transform.eulerAngles = new Vector3(0, yaw, 0);
+		Engine.Step();
+		Assert.Equal(direction, avatar.GetComponent<PlayerDirection>().facingDirection);
+		Head expected = head == "back" ? face.back : head == "side" ? face.side : face.front;
+		Assert.Equal(expected.HeadLocation.Split('/').Last(), face.renderer.sprite.name);
+		Assert.Equal(scaleX, face.faceTransform.localScale.x);
+	}
+
+	/// <summary>Layers go in list order, centred at their offset and moved by their position.</summary>
+	[Fact]
+	public void FloorLayersBlendAtTheirOffsets ()
+	{
+		Load("AvatarPreview");
+		TextureCombineTool tool = new GameObject().AddComponent<TextureCombineTool>();
+		tool.size = new Vector2(4, 4);
+		tool.texturesInfo.Add(new TextureCombineTool.TextureInfo(Filled(4, 4, Color.red), Vector2.zero, Vector2.one * 0.5f, false, false));
+		tool.texturesInfo.Add(new TextureCombineTool.TextureInfo(Filled(2, 2, new Color(0, 0, 1, 0.5f)), new Vector2(1, 0), Vector2.one * 0.25f, false, false));
+		Texture2D result = tool.CombineTextures();
+		Assert.Equal(Color.red, result.GetPixel(0, 0));
+		Assert.Equal(new Color(0.5f, 0, 0.5f, 1), result.GetPixel(1, 1));
+		Assert.Equal(new Color(0.5f, 0, 0.5f, 1), result.GetPixel(2, 0));
+		Assert.Equal(Color.red, result.GetPixel(3, 0));
+	}
+
+	static Texture2D Filled (int w, int h, Color c)
+	{
+		Texture2D t = new Texture2D(w, h);
+		t.SetPixels(Enumerable.Repeat(c, w * h).ToArray());
+		return t;
+	}
+}
