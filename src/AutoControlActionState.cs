@@ -5,7 +5,7 @@ using UnityEngine;
 /// situation. With the ball: drive, dunk or lay up near the basket, shoot when open, cross over a
 /// close matchup, pass when no opponent can intercept. Without it: get open. On defence: stay
 /// between the matchup and the basket, help on a drive, steal, block. Everybody goes for the
-/// rebound of a shot in the air, and the nearer player of each side chases a loose ball.
+/// rebound of a shot in the air and chases a loose ball.
 /// </summary>
 public class AutoControlActionState : FSMState {
 
@@ -32,10 +32,7 @@ public class AutoControlActionState : FSMState {
 		player.TakeLooseBall();
 
 		if (ball.currentStatusID == BallController.StatusID.LooseBall) {
-			if (player.GetDistanceFromBall() <= player.teammatePlayer.GetDistanceFromBall())
-				player.MoveTo(ball.position);
-			else
-				player.MoveTo(OpenSpot());
+			player.MoveTo(ball.position);
 		} else if (ball.currentStatusID == BallController.StatusID.Shot) {
 			Vector3 ring = ball.targetPosition.FloorPosition();
 			player.MoveTo(ring + (player.floorPosition - ring).normalized * 2f);

@@ -76,7 +76,6 @@ public class BallController : MonoBehaviour {
 
 	void Update()
 	{
-		if (Time.frameCount % 15 == 0) { string dbg = "[dbg] " + Time.time.ToString("0.0") + " " + currentStatusID + " team" + teamID + " own=" + (ownerPlayer != null ? ownerPlayer.name : "-") + " ball=" + position.ToString(); foreach (PlayerController p in FindObjectsOfType<PlayerController>()) dbg += " | " + p.name + ":" + (PlayerController.ActionStateID)p.fsmAction.CurrentStateID + "@" + p.position.x.ToString("0.0") + "," + p.position.z.ToString("0.0"); Engine.Print(dbg); }
 		if (inboundTimer > 0) {
 			inboundTimer -= Time.deltaTime;
 			if (inboundTimer <= 0)

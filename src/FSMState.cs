@@ -14,7 +14,5 @@ public abstract class FSMState {
 
 	public virtual void DoBeforeEntering() { }
 
-	public virtual void DoBeforeLeaving() { }
-
 	public virtual void Act(float deltaTime) { }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Holds the states by id; a change leaves the current state and enters the new one.
+/// Holds the states by id; a change enters the new state.
 /// </summary>
 public class FSMSystem {
 
@@ -9,7 +9,7 @@ public class FSMSystem {
 
 	public FSMState CurrentState { get; private set; }
 
-	public int CurrentStateID { get { return CurrentState != null ? CurrentState.ID : -1; } }
+	public int CurrentStateID { get { return CurrentState.ID; } }
 
 	public void AddState(FSMState state)
 	{
@@ -18,10 +18,7 @@ public class FSMSystem {
 
 	public void PerformTransition(int id)
 	{
-		FSMState next = states.Find(s => s.ID == id);
-		if (CurrentState != null)
-			CurrentState.DoBeforeLeaving();
-		CurrentState = next;
-		next.DoBeforeEntering();
+		CurrentState = states.Find(s => s.ID == id);
+		CurrentState.DoBeforeEntering();
 	}
 }

@@ -247,8 +247,8 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Made or missed from the shoot rating, the distance, the shoot handicap and the nearest
-	/// defender's contest.
+	/// Made when the shoot handicap roll beats the shot's difficulty, which grows with the distance
+	/// and the nearest defender's contest and shrinks with the shoot rating.
 	/// </summary>
 	public bool IsShotMade(float distance, bool isLayup)
 	{
@@ -257,7 +257,7 @@ public class PlayerController : MonoBehaviour {
 		float contest = 0;
 		if (defenderDistance < 2f)
 			contest = (2f - defenderDistance) * 0.125f * (isLayup ? defender.tendency.GetContestLayupHandicap() : defender.tendency.GetContestShotHandicap());
-		return (0.5f + rating.shoot.GetValue()) * (1.2f - distance / 15f) * tendency.GetShootHandicap() - contest > 0.5f;
+		return tendency.GetShootHandicap() > (1.2f - rating.shoot.GetValue()) * (0.2f + distance * distance / 60f) + contest;
 	}
 
 	public int GetTeamMomentumLevel()

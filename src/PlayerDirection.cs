@@ -10,9 +10,15 @@ public class PlayerDirection : MonoBehaviour {
 		FacingDirection.South, FacingDirection.SouthWest, FacingDirection.West, FacingDirection.NorthWest
 	};
 
+	private Transform thisTransform;
+
+	void Awake() {
+		thisTransform = transform;
+	}
+
 	public FacingDirection facingDirection {
 		get {
-			return directions[Mathf.RoundToInt(transform.eulerAngles.y / 45f) & 7];
+			return directions[Mathf.RoundToInt(thisTransform.eulerAngles.y / 45f) & 7];
 		}
 	}
 }

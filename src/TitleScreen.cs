@@ -34,6 +34,7 @@ public class TitleScreen : MonoBehaviour
         StartCoroutine(WaitForIntro(quavitiaLogoAnim, renrivikLogoAnim, tapCatchAnim, quavitiaSlamLogoAnim));
     }
 
+    // Taps are taken once every intro clip has stopped.
     IEnumerator WaitForIntro(params PBAUIAnimationEvent[] anims)
     {
         foreach(PBAUIAnimationEvent anim in anims)

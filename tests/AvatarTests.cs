@@ -45,11 +45,10 @@ public class AvatarTests
 		Engine.Step();
 		Image board = Engine.Find("CourtSide1/BlockA/Ad0").GetComponent<Image>();
 		Assert.Equal(ads[0].spriteLocation[0].Split('/').Last(), board.sprite.name);
-		float wipe = 1 / 0.3f + 0.2f, time = 0;
+		float wipe = 1 / 0.3f + 0.2f;
 		for (int i = 0; i <= ads.Count; i++) {
 			AdModel ad = ads[i % ads.Count];
 			Engine.Seconds(ad.duration + wipe);
-			time += ad.duration + wipe;
 			Assert.Equal("[analytics] AdScroll:CourtSide:" + ad.id + " " + ad.duration, AdEvents("CourtSide").Last());
 			Assert.Equal(i + 1, AdEvents("CourtSide").Length);
 		}
@@ -69,6 +68,8 @@ public class AvatarTests
 		float yaw = row.GetChild(0).eulerAngles.y;
 		Engine.Seconds(1);
 		Assert.Equal(yaw + 20, row.GetChild(0).eulerAngles.y, 1);
+		Engine.Find("CustomAvatar").GetComponent<AvatarCustomizer>().NextBodyMat();
+		Assert.Equal("body2", Engine.Find("CustomAvatar/Body").GetComponent<Renderer>().material.name);
 	}
 
 	[Theory]
@@ -86,26 +87,31 @@ public class AvatarTests
 	}
 
 	/// <summary>
-	/// userJerseyIndex 0 dresses team 1 (Ginebra when nothing is selected) at home and team 2 away;
-	/// any other value swaps them. Each jersey carries its player's number and name.
+	/// userJerseyIndex 0 dresses team 1 at home and team 2 away; any other value swaps them. Each
+	/// jersey carries its player's number and name.
 	/// </summary>
 	[Theory]
-	[InlineData(0, "ginebra_home", "talkntext_away")]
-	[InlineData(1, "ginebra_away", "talkntext_home")]
+	[InlineData(0, "alaska_home", "meralco_away")]
+	[InlineData(1, "alaska_away", "meralco_home")]
 	public void MatchJerseysFollowTheHomeSide (int userJerseyIndex, string team1Jersey, string team2Jersey)
 	{
+		PlayerConfig players = Resources.Load<PlayerConfig>("Players/Players");
+		TeamConfig teams = Resources.Load<TeamConfig>("Teams/Teams");
+		var home = players.GetStarters(Teams.Alaska);
+		var away = players.GetStarters(Teams.Meralco);
+		TeamPlayerSelectionManager.Instance.SetTeam1(teams.GetTeam(Teams.Alaska), home[0], home[1]);
+		TeamPlayerSelectionManager.Instance.SetTeam2(teams.GetTeam(Teams.Meralco), away[0], away[1]);
 		BSGameManager.userJerseyIndex = userJerseyIndex;
 		Load("Test_101");
 		Engine.Step();
 		BSGameManager.userJerseyIndex = 0;
-		TeamConfig teams = Resources.Load<TeamConfig>("Teams/Teams");
 		foreach (string player in new[] { "Player1", "Teammate", "MatchUp1", "MatchUp2" }) {
 			JerseyModifier jersey = Engine.Find(player).GetComponentInChildren<JerseyModifier>();
-			bool team1 = player.StartsWith("Player") || player == "Teammate";
-			BasketballTeam team = teams.GetTeam(team1 ? Teams.Ginebra : Teams.TalkNText);
+			bool team1 = player == "Player1" || player == "Teammate";
+			BasketballTeam team = teams.GetTeam(team1 ? Teams.Alaska : Teams.Meralco);
 			string side = team1 ? team1Jersey : team2Jersey;
 			Color font = side.EndsWith("home") ? team.homeFontColor : team.awayFontColor;
-			BasketPlayer stats = Resources.Load<PlayerConfig>("Players/Players").basketplayers.Single(p => p.lastName == jersey.name && p.team == team.TeamID);
+			BasketPlayer stats = (team1 ? home : away).Single(p => p.lastName == jersey.name);
 			Assert.Equal(side + " #" + stats.jerseyNumber + " " + stats.lastName + " " + font, jersey.jerseyRenderer.material.name);
 		}
 	}

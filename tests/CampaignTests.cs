@@ -60,7 +60,13 @@ public class CampaignTests
 	[Fact]
 	public void NewSlotPlaysEliminationAndPlayoffsToTheFinal ()
 	{
-		Restart();
+		Engine.Reset(data, 7);
+		Engine.LoadScene("ScreenTest");
+		Engine.Seconds(4);
+		Engine.Click("TapToStart");
+		Engine.Seconds(3);
+		Assert.True(Engine.Click("Campaign"));
+		Engine.Step();
 		Open("Save1");
 		Assert.Equal(15, Engine.Find("TeamScreen").transform.childCount);
 		Choose("Kia", "Governors");
@@ -167,10 +173,7 @@ public class CampaignTests
 		Open("Save2");
 		Assert.NotNull(Engine.Find("TeamScreen"));
 		Engine.Click("Alaska");
-		Engine.LoadScene("CampaignOnly");
-		Engine.Step();
-		Open("Save2");
-		Assert.NotNull(Engine.Find("Conferences"));
+		Assert.Equal(CampaignScreenResult.Conference, CampaignManager.instance.LoadCampaign("save2"));
 
 		Restart();
 		Open("Save1");

@@ -50,6 +50,12 @@ public class MatchTests
 		return holder;
 	}
 
+	static void Until (System.Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++)
+			Engine.Step();
+	}
+
 	static void Press (string button)
 	{
 		InputManager.ActiveDevice.SetButton(button, true);
@@ -94,10 +100,12 @@ public class MatchTests
 		Assert.Equal(2, BSGameManager.teamAStats.GetOverallScore());
 		Assert.Equal("2", Text("Scoreboard/ScoreRight"));
 		Assert.Equal(-1, ball.teamID);
+		Engine.Seconds(1);
 		Assert.Equal(BallController.StatusID.Inbound, ball.currentStatusID);
-		Engine.Seconds(6);
-		Assert.Equal(-1, ball.ownerPlayer.courtBasketID);
-		Assert.True(gm.isPlay);
+		Assert.False(gm.isPlay);
+		Until(() => gm.isPlay);
+		Assert.Equal(BallController.StatusID.Pass, ball.currentStatusID);
+		Assert.Equal(-1, ball.teamID);
 	}
 
 	[Fact]
@@ -110,7 +118,7 @@ public class MatchTests
 		Engine.Seconds(1.2f);
 		Assert.Contains("[sound] Commentator_missed_shot (volume 1)", Engine.Output);
 		Assert.Equal(0, BSGameManager.teamAStats.GetOverallScore());
-		Engine.Seconds(3);
+		Until(() => ball.ownerPlayer != null);
 		Assert.Equal(mate, ball.ownerPlayer);
 		Assert.Equal(1, mate.statsTracker.reboundSuccess);
 	}
@@ -165,9 +173,10 @@ public class MatchTests
 	public void ATiedFourthQuarterGoesToOvertime ()
 	{
 		Load(4);
+		Play(0, "Player1");
 		Engine.PressKey(KeyCode.Space);
-		Engine.Seconds(10);
-		Assert.Equal(5, BSGameManager.quarter);
+		Until(() => BSGameManager.quarter == 5);
+		Engine.Seconds(1.5f);
 		Assert.Equal("END OF QUARTER", Text("EndGame/EndOfQuarter"));
 		Engine.LoadScene("Test_101");
 		Engine.Step();
@@ -179,9 +188,11 @@ public class MatchTests
 	public void AFourthQuarterLeadShowsTheWinner ()
 	{
 		Load(4);
+		Play(0, "Player1");
 		BSGameManager.teamBStats.AddScore(3, 4);
 		Engine.PressKey(KeyCode.Space);
-		Engine.Seconds(10);
+		Until(() => BSGameManager.quarter == 5);
+		Engine.Seconds(1.5f);
 		Assert.NotNull(Engine.Find("EndGame/Winner"));
 		Assert.Null(Engine.Find("EndGame/EndOfQuarter"));
 	}

@@ -32,7 +32,11 @@ public class MenuTests
 
 	static string Text(string path) { return Engine.Find(path).GetComponent<Text>().text; }
 	static TeamPlayerSelectionManager Selection { get { return TeamPlayerSelectionManager.Instance; } }
-	static QUAVITIATeamLogo Logo(int n) { return n == 1 ? Engine.Find("Screens").GetComponent<VersusScreen>().team1 : Engine.Find("Screens").GetComponent<VersusScreen>().team2; }
+	static QUAVITIATeamLogo Logo(int n)
+	{
+		VersusScreen versus = Engine.Find("Screens").GetComponent<VersusScreen>();
+		return n == 1 ? versus.team1 : versus.team2;
+	}
 
 	static List<Image> RosterItems(string roster)
 	{
@@ -86,17 +90,26 @@ public class MenuTests
 	public void TeamPickerLeavesOutOtherTeamAndCentresOwn()
 	{
 		Versus();
-		Engine.Click("Team2Logo");
-		Engine.Step();
-		List<Image> items = RosterItems("Team2Roster");
-		Assert.Equal(11, items.Count);
-		Assert.DoesNotContain(items, i => "logos/" + i.sprite.name == Selection.Team1.logoLocation);
-		int lit = items.FindIndex(i => i.color.a == 1);
-		Assert.Equal(Selection.Team2.logoLocation, "logos/" + items[lit].sprite.name);
-		Assert.InRange(lit, 4, 6);
-		Assert.Single(items, i => i.color.a == 1);
+		Logo(1).RandomTeam(Teams.Kia);
+		Logo(1).Init();
+		List<Image> items = null;
+		// The first and the last team of the list are both rotated to the middle.
+		foreach (Teams team in new[] { Teams.Alaska, Teams.Ginebra })
+		{
+			Logo(2).RandomTeam(team);
+			Logo(2).Init();
+			Engine.Click("Team2Logo");
+			Engine.Step();
+			items = RosterItems("Team2Roster");
+			Assert.Equal(11, items.Count);
+			Assert.DoesNotContain(items, i => i.sprite.name == "kia");
+			int lit = items.FindIndex(i => i.color.a == 1);
+			Assert.Equal(Selection.Team2.logoLocation, "logos/" + items[lit].sprite.name);
+			Assert.InRange(lit, 4, 6);
+			Assert.Single(items, i => i.color.a == 1);
+		}
 
-		// Next stops at the end of the list; choosing the own team keeps the picked players.
+		// Next and Previous stop at the ends of the list.
 		for (int i = 0; i < 12; i++) Engine.Click("Team2Next");
 		Assert.Equal(1, items[10].color.a);
 		for (int i = 0; i < 12; i++) Engine.Click("Team2Previous");
@@ -151,12 +164,10 @@ public class MenuTests
 		// The second time (the first-time flag is kept) goes straight to the loading screen.
 		Engine.LoadScene("ScreenTest");
 		Engine.Seconds(4);
-		System.IO.File.WriteAllText("/tmp/menu-screen.txt", Application.loadedLevelName + Engine.Find("TapToStart").transform.parent.name+Engine.Find("TapToStart").GetComponents<Component>().Length);
 		Engine.Click("TapToStart");
 		Engine.Click("PlaySingleGame");
 		Engine.Click("Continue");
 		Engine.Seconds(5);
-		System.IO.File.WriteAllLines("/tmp/menu-out.txt", Engine.Output);
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 		Assert.Contains(Engine.Output, l => l.StartsWith("[ad] Chartboost"));
 		Engine.Seconds(2);

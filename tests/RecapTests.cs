@@ -6,15 +6,20 @@ public class RecapTests
 {
 	static bool registered;
 
+	static void Fresh ()
+	{
+		if (!registered) { GameScenes.Register(); registered = true; }
+		Engine.Reset();
+		BSGameManager.Reset();
+	}
+
 	/// <summary>
 	/// Leaves the statics as BSGameManager does at a quarter's end: the quarter already bumped, each
 	/// side's trackers loaded through player controllers and scored by quarter. One MVP per side.
 	/// </summary>
 	static void EndOfQuarter (int quarter, int homePoints, int awayPoints)
 	{
-		if (!registered) { GameScenes.Register(); registered = true; }
-		Engine.Reset();
-		BSGameManager.Reset();
+		Fresh();
 		PlayerConfig pc = Resources.Load("Players/Players") as PlayerConfig;
 		TeamConfig tc = Resources.Load("Teams/Teams") as TeamConfig;
 		var home = pc.GetStarters(Teams.Alaska);
@@ -50,6 +55,8 @@ public class RecapTests
 
 	static string Text (string path) { return Engine.Find(path).GetComponent<Text>().text; }
 
+	static Animator Panel (string path) { return Engine.Find(path).GetComponent<Animator>(); }
+
 	[Fact]
 	public void HalftimeShowsScoresByQuarterAndMVPsThenNextQuarter ()
 	{
@@ -68,7 +75,10 @@ public class RecapTests
 		Assert.Equal("21", Text("homePTS"));
 		Assert.Equal("50%", Text("homeFGs"));
 		Assert.Equal("3", Text("homeAssist"));
+		Assert.True(Panel("HalftimeFinalPanel").GetBool("startShow"));
+		Assert.False(Panel("QuarterPanel").GetBool("startShow"));
 		Assert.True(Engine.Click("HalftimeFinalPanel/Continue"));
+		Assert.True(Panel("QuarterPanel").GetBool("startShow"));
 		Assert.True(Engine.Click("QuarterPanel/Continue"));
 		Engine.Step();
 		Assert.Equal("Test_101", SceneLoader.nextSceneName);
@@ -90,6 +100,7 @@ public class RecapTests
 	public void TieAfterFourthGetsQuarterPanelOnly ()
 	{
 		EndOfQuarter(5, 40, 40);
+		Assert.True(Panel("QuarterPanel").GetBool("startShow"));
 		Assert.Null(Engine.Find("FinalLogo"));
 		Assert.Null(Engine.Find("HalftimeLogo"));
 		Assert.True(Engine.Click("HalftimeFinalPanel/Continue"));
@@ -104,13 +115,34 @@ public class RecapTests
 		BasketPlayer before = TeamPlayerSelectionManager.Instance.Team1Player1;
 		Assert.True(Engine.Click("HomePlayer1"));
 		Assert.False(Engine.Click("QuarterPanel/Continue"));
-		string picked = Engine.Find("ChooseSubs/Roster").transform.GetChild(0).GetComponent<QUAVITIAPlayerDetails>().name.text;
-		Assert.True(Engine.Click("ChooseSubs/Roster/" + Engine.Find("ChooseSubs/Roster").transform.GetChild(0).gameObject.name));
+		string picked = Engine.Find("PlayerRoster(Clone)").GetComponent<QUAVITIAPlayerDetails>().name.text;
+		Assert.True(Engine.Click("PlayerRoster(Clone)"));
 		BasketPlayer after = TeamPlayerSelectionManager.Instance.Team1Player1;
 		Assert.NotEqual(before.jerseyNumber, after.jerseyNumber);
 		Assert.Equal(after.firstName + " " + after.lastName, picked);
 		Assert.Equal(after.formatedName, Text("homePlayer1Text"));
 		Assert.Null(Engine.Find("ChooseSubs"));
 		Assert.True(Engine.Click("QuarterPanel/Continue"));
+	}
+
+	[Fact]
+	public void ServicesRunWhereTheGameAndInspectorCallThem ()
+	{
+		Fresh();
+		Engine.LoadScene("Test_101");
+		Engine.Step(2);
+		Assert.Contains(Engine.Output, l => l.StartsWith("[analytics] SingleTeamSelect:"));
+		AnalyticsManager.instance.GetDeviceModel();
+		ScreenshotUpload.instance.TakeScreenshot();
+		Assert.Contains("[analytics] StartUp:Devices:" + SystemInfo.deviceModel, Engine.Output);
+		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "screenshot.png")));
+		Engine.Find("Crowd").GetComponent<CrowdControl>().cheer = true;
+		Engine.Find("Scoreboard").GetComponent<ScoreboardDisplay>().Hide = true;
+		BSDebugger.instance.offTimer = true;
+		string clock = Text("GameClock");
+		Engine.Seconds(1.5f);
+		Assert.Equal(clock, Text("GameClock"));
+		Assert.True(Engine.Find("Fan0").GetComponent<Animator>().GetBool("StartCheer"));
+		Assert.True(Panel("Scoreboard").GetBool("Hide"));
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		T Get<T>(string name) { object v; return parameters.TryGetValue(name, out v) ? (T)v : default(T); }
 		public float GetFloat(string name) { return Get<float>(name); }
 		public bool GetBool(string name) { return Get<bool>(name); }
-		public int GetInteger(string name) { return Get<int>(name); }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
@@ -45,7 +44,6 @@ namespace UnityEngine
 		public AnimationClip clip { get { return states.Count > 0 ? states[0].clip : null; } }
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
 		public bool isPlaying { get { return states.Exists(s => s.playing); } }
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.playing; }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
 		{
@@ -55,7 +53,6 @@ namespace UnityEngine
 			st.playing = true;
 			return true;
 		}
-		public void Stop() { foreach (AnimationState s in states) { s.playing = false; s.time = 0; } }
 
 		void Update()
 		{

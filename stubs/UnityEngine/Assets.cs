@@ -15,28 +15,14 @@ namespace UnityEngine
 		public int height { get; protected set; }
 	}
 
-	public enum TextureFormat { Alpha8, RGB24, RGBA32, ARGB32 }
-
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
 		public Texture2D(int width, int height) { Resize(width, height); }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public Color[] GetPixels(int x, int y, int w, int h)
-		{
-			Color[] r = new Color[w * h];
-			for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j);
-			return r;
-		}
 		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-		public void SetPixels(int x, int y, int w, int h, Color[] colors)
-		{
-			for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]);
-		}
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
 		public void Apply() { }
 
 		public byte[] EncodeToPNG()
@@ -87,8 +73,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials = new Material[0];
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }

@@ -21,7 +21,6 @@ namespace UnityEngine
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> destroyQueue = new List<Object>();
-		internal static List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static bool building;
@@ -44,9 +43,9 @@ namespace UnityEngine
 		{
 			building = false;
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			objects.Clear(); destroyQueue.Clear(); delayedDestroy.Clear(); coroutines.Clear();
+			objects.Clear(); destroyQueue.Clear(); coroutines.Clear();
 			pendingLevel = null; pendingAsync = null; keysNext.Clear(); keysNow.Clear(); Output.Clear();
-			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1;
+			Time.time = 0; Time.frameCount = 0;
 			Random.seed = seed;
 			Application.persistentDataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -92,8 +91,6 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.done);
 			foreach (Component c in list) if (Live(c)) Send(c, "LateUpdate");
 			if (AfterFrame != null) try { AfterFrame(); } catch (Exception e) { Error(e); }
-			foreach (KeyValuePair<float, Object> d in delayedDestroy.ToArray())
-				if (d.Key <= Time.time + 1e-4f) { delayedDestroy.Remove(d); destroyQueue.Add(d.Value); }
 			while (destroyQueue.Count > 0) { Object o = destroyQueue[0]; destroyQueue.RemoveAt(0); DestroyNow(o); }
 			if (pendingAsync != null)
 			{
@@ -178,10 +175,10 @@ namespace UnityEngine
 			foreach (Component c in all)
 			{
 				c.destroyed = true;
-				if (go != null) c.go.destroyed = true; else c.go.components.Remove(c);
+				if (comp == null) c.go.destroyed = true; else c.go.components.Remove(c);
 			}
 			foreach (Coroutine co in coroutines) if (co.owner.destroyed) co.done = true;
-			if (go != null)
+			if (comp == null)
 			{
 				if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
 				objects.RemoveAll(g => g.destroyed);
@@ -251,7 +248,6 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -333,9 +329,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float timeScale = 1;
-		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
+		public static float deltaTime { get { return Engine.FrameTime; } }
 	}
 
 	public static class Random
@@ -346,7 +340,6 @@ namespace UnityEngine
 		public static float value { get { return rng.Next(16777217) / 16777216f; } }
 		public static float Range(float min, float max) { return min + value * (max - min); }
 		public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
-		public static Vector2 insideUnitCircle { get { float a = Range(0, 2 * Mathf.PI), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); } }
 	}
 
 	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
@@ -359,8 +352,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print("[log] " + message); }
-		public static void LogWarning(object message) { Engine.Print("[warning] " + message); }
-		public static void LogError(object message) { Engine.Print("[error] " + message); }
 	}
 
 	public static class SystemInfo
@@ -372,7 +363,6 @@ namespace UnityEngine
 	{
 		public Hashtable headers = new Hashtable();
 		public byte[] data = new byte[0];
-		public void AddField(string fieldName, string value) { data = data.Concat(Encoding.UTF8.GetBytes(fieldName + "=" + value + "&")).ToArray(); }
 		public void AddBinaryData(string fieldName, byte[] contents) { data = data.Concat(contents).ToArray(); }
 	}
 
@@ -382,8 +372,6 @@ namespace UnityEngine
 		public string url, error = "no network (stand-in)", text = "";
 		public byte[] bytes = new byte[0];
 		public bool isDone = true;
-		public WWW(string url) { this.url = url; Engine.Print("[www] GET " + url); }
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 		public WWW(string url, byte[] postData, Hashtable headers) { this.url = url; Engine.Print("[www] POST " + url + " " + (postData ?? new byte[0]).Length + " bytes"); }
 	}
 }

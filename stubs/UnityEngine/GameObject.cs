@@ -21,8 +21,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return t; } }
 		public GameObject gameObject { get { return this; } }
-		public string tag = "Untagged";
-		public int layer;
 
 		public bool activeSelf { get { return activeSelfField; } internal set { activeSelfField = value; } }
 		public bool activeInHierarchy { get { return activeSelfField && (t.parentT == null || t.parentT.gameObject.activeInHierarchy); } }
@@ -76,13 +74,6 @@ namespace UnityEngine
 			foreach (Component c in go.components) if (c is T && !c.destroyed) l.Add((T)(object)c);
 			foreach (Transform ch in go.t.children.ToArray()) Collect(ch.gameObject, l, inactive);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform p = t; p != null; p = p.parentT) { T c = p.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
-		public static GameObject Find(string name) { return Engine.Find(name); }
-		public void SendMessage(string method) { foreach (Component c in components.ToArray()) Engine.Send(c, method); }
 	}
 
 	public class Component : Object
@@ -92,17 +83,12 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public void SendMessage(string method) { go.SendMessage(method); }
 	}
 
 	public class Behaviour : Component
@@ -120,7 +106,6 @@ namespace UnityEngine
 				else if (!value && onEnabled) { onEnabled = false; Engine.Send(this, "OnDisable"); }
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledField && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -132,13 +117,6 @@ namespace UnityEngine
 			c.Resume();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
-		}
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true; }
 	}
 
 	public class ScriptableObject : Object

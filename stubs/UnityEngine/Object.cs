@@ -13,8 +13,8 @@ namespace UnityEngine
 
 		public string name
 		{
-			get { Component c = this as Component; return c != null && c.gameObject != null ? c.gameObject.name : _name; }
-			set { Component c = this as Component; if (c != null && c.gameObject != null) c.gameObject.name = value; else _name = value; }
+			get { Component c = this as Component; return (object)c != null && (object)c.go != null ? c.go.name : _name; }
+			set { Component c = this as Component; if ((object)c != null && (object)c.go != null) c.go.name = value; else _name = value; }
 		}
 
 		static bool Alive(Object o) { return (object)o != null && !o.destroyed; }
@@ -28,10 +28,8 @@ namespace UnityEngine
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object obj) { if (Alive(obj)) Engine.destroyQueue.Add(obj); }
-		public static void Destroy(Object obj, float t) { if (t <= 0) Destroy(obj); else Engine.delayedDestroy.Add(new KeyValuePair<float, Object>(Time.time + t, obj)); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -56,14 +54,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.ActiveObjects())
 				foreach (Component c in go.components) if (c is T) list.Add((T)(Object)c);
 			return list.ToArray();
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position; t.rotation = rotation;
-			return o;
 		}
 
 		// Clones like Unity: the whole hierarchy with its components; serialized fields (public or
@@ -154,10 +144,4 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }

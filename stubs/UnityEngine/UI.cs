@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> listeners = new List<Delegate>();
-		public void RemoveAllListeners() { listeners.Clear(); }
 		protected void Call(params object[] args)
 		{
 			foreach (Delegate d in listeners.ToArray())
@@ -37,7 +36,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void Invoke() { Call(); }
 	}
 
@@ -45,7 +43,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void Invoke(T0 arg0) { Call(arg0); }
 	}
 }
@@ -56,14 +53,13 @@ namespace UnityEngine.UI
 
 	public class Graphic : MonoBehaviour { public Color color = Color.white; }
 
-	public class Text : Graphic { public string text = ""; public Font font; }
+	public class Text : Graphic { public string text = ""; }
 
 	public class Image : Graphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
 		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		public enum OriginVertical { Bottom, Top }
-		public enum OriginHorizontal { Left, Right }
 		public Sprite sprite;
 		public Type type;
 		public FillMethod fillMethod;
@@ -85,14 +81,12 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
-		public float minValue = 0, maxValue = 1;
 		[SerializeField] float m_Value;
 		public float value
 		{
 			get { return m_Value; }
 			set
 			{
-				value = Mathf.Clamp(value, minValue, maxValue);
 				if (value == m_Value) return;
 				m_Value = value;
 				if (!Engine.building) onValueChanged.Invoke(value);
@@ -104,8 +98,7 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-		[SerializeField] float m_H, m_V;
-		public float horizontalNormalizedPosition { get { return m_H; } set { m_H = value; onValueChanged.Invoke(new Vector2(m_H, m_V)); } }
-		public float verticalNormalizedPosition { get { return m_V; } set { m_V = value; onValueChanged.Invoke(new Vector2(m_H, m_V)); } }
+		[SerializeField] float m_H;
+		public float horizontalNormalizedPosition { get { return m_H; } set { m_H = value; if (!Engine.building) onValueChanged.Invoke(new Vector2(m_H, 0)); } }
 	}
 }
