@@ -187,12 +187,15 @@ namespace UnityEngine
 
 		static string PathOf(GameObject go) { return go.transform.parentT == null ? go.name : PathOf(go.transform.parentT.gameObject) + "/" + go.name; }
 
+		// "NAME#N" is the Nth such object in screen order (clones share a name).
 		public static GameObject Find(string nameOrPath)
 		{
+			int n = 1, hash = nameOrPath.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out n)) nameOrPath = nameOrPath.Substring(0, hash);
 			foreach (GameObject go in ActiveObjects())
 			{
 				string p = PathOf(go);
-				if (go.name == nameOrPath || p == nameOrPath || p.EndsWith("/" + nameOrPath)) return go;
+				if ((go.name == nameOrPath || p == nameOrPath || p.EndsWith("/" + nameOrPath)) && --n <= 0) return go;
 			}
 			return null;
 		}
