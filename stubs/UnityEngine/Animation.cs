@@ -16,7 +16,8 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		// A trigger stays set until reset (no state machine here consumes it).
-		public void SetTrigger(string name) { parameters[name] = true; }
+		public void SetTrigger(string name) { parameters[name] = true; lastTrigger = name; }
+		internal string lastTrigger;
 		public void ResetTrigger(string name) { parameters[name] = false; }
 	}
 
