@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A jump shot: LaunchShot, the release at the top of the jump (three points beyond the
-/// three-point distance), then the landing. A ball knocked away before the release is not shot.
+/// three-point distance; the release indicator shrinks to it, then fades), then the landing. A
+/// ball knocked away before the release is not shot.
 /// </summary>
 public class ShootActionState : FSMState {
 
@@ -23,6 +24,7 @@ public class ShootActionState : FSMState {
 		player.isGrounded = false;
 		player.Face(player.GetBasketPosition());
 		player.animatorController.LaunchShot(player.isLefty);
+		player.playerIndicator.ShowReleaseIndicator();
 		player.ball.currentStatusID = BallController.StatusID.Shooting;
 	}
 
@@ -32,8 +34,11 @@ public class ShootActionState : FSMState {
 		Vector3 position = player.floorPosition;
 		position.y = 0.5f * player.jumpshotLeap * Mathf.Sin(Mathf.PI * Mathf.Min(elapsed / duration, 1));
 		player.thisTransform.position = position;
+		if (!isReleased)
+			player.playerIndicator.UpdateReleaseIndicator(1 - elapsed / duration);
 		if (!isReleased && elapsed >= duration * 0.5f) {
 			isReleased = true;
+			player.playerIndicator.FadeOutReleaseIndicator();
 			if (player.ball.ownerPlayer == player) {
 				float distance = player.situation.floorDistanceFromBasket.GetValue();
 				player.animatorController.ReleaseShot();
