@@ -241,6 +241,7 @@ namespace UnityEngine
 					else if (c is UI.Image) { UI.Image i = (UI.Image)c; line += " [image " + (i.sprite != null ? i.sprite.name : "none") + (i.type == UI.Image.Type.Filled ? " " + i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + "]"; }
 					else if (c is UI.InputField) line += " [input \"" + ((UI.InputField)c).text + "\"]";
 					else if (c is UI.Slider) line += " [slider " + ((UI.Slider)c).value.ToString(CultureInfo.InvariantCulture) + "]";
+					else if (c is SpriteRenderer && ((SpriteRenderer)c).enabled && ((SpriteRenderer)c).sprite != null) line += " [sprite " + ((SpriteRenderer)c).sprite.name + "]";
 					else if (c is Animator && ((Animator)c).lastTrigger != null) line += " [animator " + ((Animator)c).lastTrigger + "]";
 					else if (c is UI.Button) line += ((UI.Button)c).interactable ? " [button]" : " [button off]";
 				}
