@@ -2,6 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using static SceneParts;
 
 /// <summary>
 /// Scene code of ScreenTest's campaign panels: the save page and its team, conference, elimination
@@ -77,19 +78,6 @@ public static class CampaignPanels
 		return page;
 	}
 
-	static GameObject Make (string name, Transform parent, bool active)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	static Text Label (string name, Transform parent)
-	{
-		return Make(name, parent, true).AddComponent<Text>();
-	}
-
 	static Text[] Labels (string name, int count, Transform parent)
 	{
 		Text[] texts = new Text[count];
@@ -97,11 +85,6 @@ public static class CampaignPanels
 			texts[i] = Label(name + (i + 1), parent);
 		}
 		return texts;
-	}
-
-	static void Click (string name, Transform parent, UnityAction call)
-	{
-		Make(name, parent, true).AddComponent<Button>().onClick.AddListener(call);
 	}
 
 	// What the inspector sets in a [SerializeField] private field.

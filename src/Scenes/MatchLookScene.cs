@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using static SceneParts;
 
 /// <summary>
 /// The look of the match in Test_101: avatar and indicator prefabs, crowd, camera follow, selfie,
@@ -16,12 +17,12 @@ public static class MatchLookScene
 		crowd.ball = gm.ball;
 		crowd.crowd = new GameObject[3];
 		for (int i = 0; i < crowd.crowd.Length; i++) {
-			crowd.crowd[i] = Child(crowd.transform, "Fan" + i);
+			crowd.crowd[i] = Make("Fan" + i, crowd.transform);
 			crowd.crowd[i].AddComponent<Animator>();
 		}
 		crowd.cameraFlashes = new ParticleSystem[2];
 		for (int i = 0; i < crowd.cameraFlashes.Length; i++) {
-			crowd.cameraFlashes[i] = Child(crowd.transform, "CameraFlash" + i).AddComponent<ParticleSystem>();
+			crowd.cameraFlashes[i] = Make("CameraFlash" + i, crowd.transform).AddComponent<ParticleSystem>();
 			crowd.cameraFlashes[i].maxParticles = 20;
 		}
 
@@ -53,27 +54,27 @@ public static class MatchLookScene
 		GameObject avatar = new GameObject(name);
 		FaceSwapper face = avatar.AddComponent<FaceSwapper>();
 		face.direction = avatar.AddComponent<PlayerDirection>();
-		face.faceTransform = Child(avatar.transform, "Face").transform;
+		face.faceTransform = Make("Face", avatar.transform).transform;
 		face.renderer = face.faceTransform.gameObject.AddComponent<SpriteRenderer>();
 		GameObjectHolder holder = avatar.AddComponent<GameObjectHolder>();
-		holder.bodyRenderer = Child(avatar.transform, "Body").AddComponent<SkinnedMeshRenderer>();
-		holder.RightHandBall = Child(avatar.transform, "RightHandBall").transform;
+		holder.bodyRenderer = Make("Body", avatar.transform).AddComponent<SkinnedMeshRenderer>();
+		holder.RightHandBall = Make("RightHandBall", avatar.transform).transform;
 		holder.RightHandBall.localPosition = new Vector3(0.4f, 1f, 0.3f);
-		holder.LeftHandBall = Child(avatar.transform, "LeftHandBall").transform;
+		holder.LeftHandBall = Make("LeftHandBall", avatar.transform).transform;
 		holder.LeftHandBall.localPosition = new Vector3(-0.4f, 1f, 0.3f);
 		avatar.AddComponent<BodyTypeModifier>().bodyRenderer = holder.bodyRenderer;
-		avatar.AddComponent<JerseyModifier>().jerseyRenderer = Child(avatar.transform, "Jersey").AddComponent<SkinnedMeshRenderer>();
+		avatar.AddComponent<JerseyModifier>().jerseyRenderer = Make("Jersey", avatar.transform).AddComponent<SkinnedMeshRenderer>();
 		return avatar;
 	}
 
 	static GameObject Indicator ()
 	{
 		PlayerIndicator indicator = new GameObject("PlayerIndicator").AddComponent<PlayerIndicator>();
-		indicator.userIndicatorTransform = Child(indicator.transform, "UserIndicator").transform;
+		indicator.userIndicatorTransform = Make("UserIndicator", indicator.transform).transform;
 		indicator.userIndicatorTransform.gameObject.AddComponent<SpriteRenderer>();
-		indicator.releaseIndicatorTransform = Child(indicator.transform, "ReleaseIndicator").transform;
+		indicator.releaseIndicatorTransform = Make("ReleaseIndicator", indicator.transform).transform;
 		indicator.releaseIndicatorTransform.gameObject.AddComponent<SpriteRenderer>();
-		indicator.shootAccuracyIndicator = Child(indicator.transform, "ShootAccuracy").AddComponent<PolygonGenerator>();
+		indicator.shootAccuracyIndicator = Make("ShootAccuracy", indicator.transform).AddComponent<PolygonGenerator>();
 		return indicator.gameObject;
 	}
 
@@ -84,7 +85,7 @@ public static class MatchLookScene
 	{
 		AdsScroller[] scrollers = new AdsScroller[count];
 		for (int i = 0; i < count; i++) {
-			scrollers[i] = Child(parent, name + i).AddComponent<AdsScroller>();
+			scrollers[i] = Make(name + i, parent).AddComponent<AdsScroller>();
 			scrollers[i].blockB = Block(scrollers[i].transform, "BlockB");
 			scrollers[i].blockA = Block(scrollers[i].transform, "BlockA");
 		}
@@ -93,18 +94,11 @@ public static class MatchLookScene
 
 	static AdPosterBlock Block (Transform parent, string name)
 	{
-		AdPosterBlock block = Child(parent, name).AddComponent<AdPosterBlock>();
+		AdPosterBlock block = Make(name, parent).AddComponent<AdPosterBlock>();
 		block.ads = new Image[2];
 		for (int i = 0; i < block.ads.Length; i++) {
-			block.ads[i] = Child(block.transform, "Ad" + i).AddComponent<Image>();
+			block.ads[i] = Make("Ad" + i, block.transform).AddComponent<Image>();
 		}
 		return block;
-	}
-
-	static GameObject Child (Transform parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		return go;
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using static SceneParts;
 
 /// <summary>
 /// Scene code of ScreenTest, the menu: title, main menu, versus screen with its team and player
@@ -27,7 +28,7 @@ public static class ScreenTestScene
 		title.quavitiaSlamLogo = Animated("QuavitiaSlamLogo", t, "QUAVITIA SLAM!", "quavitiaSlamLogoAnim", 2.5f);
 		title.quavitiaSlamLogo.GetComponent<Animation>().AddClip("QUAVITIASlamLogoToTitleScreenAnim", 1f);
 		title.tapToStart = Animated("TapToStartLabel", t, "TAP TO START", "tapToStartAnim", 3f);
-		title.tapToStartHitBox = Click("TapToStart", t, title.GoToMainScreen);
+		title.tapToStartHitBox = Click("TapToStart", t, title.GoToMainScreen).gameObject;
 		main.copyright = Label("Copyright", t, "(c) QUAVITIA").gameObject;
 
 		GameObject menu = Make("MainMenu", root, false);
@@ -35,7 +36,7 @@ public static class ScreenTestScene
 		main.mainScreen = menu;
 		main.shake = menu.AddComponent<PerlinShake>();
 		main.lightning = Make("Lightning", m, true);
-		main.playSingleGame = Click("PlaySingleGame", m, main.GoToPlaySingleGame);
+		main.playSingleGame = Click("PlaySingleGame", m, main.GoToPlaySingleGame).gameObject;
 		SavePage savePage = CampaignPanels.Build(canvas, main);
 		Click("Campaign", m, () => menu.SetActive(false), () => savePage.gameObject.SetActive(true));
 		FBButton fb = Make("Share", m, true).AddComponent<FBButton>();
@@ -159,27 +160,5 @@ public static class ScreenTestScene
 		go.AddComponent<Animation>().AddClip(clip, length);
 		go.AddComponent<PBAUIAnimationEvent>();
 		return go;
-	}
-
-	static GameObject Make(string name, Transform parent, bool active)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		go.SetActive(active);
-		return go;
-	}
-
-	static Text Label(string name, Transform parent, string text)
-	{
-		Text label = Make(name, parent, true).AddComponent<Text>();
-		label.text = text;
-		return label;
-	}
-
-	static GameObject Click(string name, Transform parent, params UnityAction[] calls)
-	{
-		Button button = Make(name, parent, true).AddComponent<Button>();
-		foreach(UnityAction call in calls) button.onClick.AddListener(call);
-		return button.gameObject;
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using static SceneParts;
 
 /// <summary>
 /// The pause/settings panel of Test_101: the three setting buttons, the volume slider, Continue and
@@ -14,36 +15,21 @@ public static class SettingsPanelScene
 		settings.panel = Make("Panel", root.transform);
 		Transform p = settings.panel.transform;
 
-		settings.gameTimeText = MakeButton("GameTime", p, settings.ChangeGameTime).GetComponent<Text>();
-		settings.analogTypeText = MakeButton("AnalogType", p, settings.ChangeAnalogType).GetComponent<Text>();
-		settings.difficultyText = MakeButton("Difficulty", p, settings.ChangeDifficulty).GetComponent<Text>();
+		settings.gameTimeText = Label("GameTime", p);
+		Click(null, settings.gameTimeText.transform, settings.ChangeGameTime);
+		settings.analogTypeText = Label("AnalogType", p);
+		Click(null, settings.analogTypeText.transform, settings.ChangeAnalogType);
+		settings.difficultyText = Label("Difficulty", p);
+		Click(null, settings.difficultyText.transform, settings.ChangeDifficulty);
 
 		GameObject volume = Make("Volume", p);
 		Slider slider = volume.AddComponent<Slider>();
 		SoundController sound = volume.AddComponent<SoundController>();
 		slider.onValueChanged.AddListener(v => sound.SetSoundVolume());
 
-		Button cont = MakeButton("Continue", p, gm.Continue);
-		cont.onClick.AddListener(() => SettingsPanel.Show(false));
-		cont.GetComponent<Text>().text = "CONTINUE";
-		MakeButton("Exit", p, gm.Exit).GetComponent<Text>().text = "EXIT";
+		Click(null, Label("Continue", p, "CONTINUE").transform, gm.Continue, () => SettingsPanel.Show(false));
+		Click(null, Label("Exit", p, "EXIT").transform, gm.Exit);
 
 		settings.panel.SetActive(false);
-	}
-
-	static GameObject Make (string name, Transform parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		return go;
-	}
-
-	static Button MakeButton (string name, Transform parent, UnityEngine.Events.UnityAction onClick)
-	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<Text>();
-		Button button = go.AddComponent<Button>();
-		button.onClick.AddListener(onClick);
-		return button;
 	}
 }

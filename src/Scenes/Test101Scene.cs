@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using InControl;
+using static SceneParts;
 
 /// <summary>
 /// Scene code of Test_101, the match: the game manager with the ball, both rings, the player prefab,
@@ -85,19 +86,5 @@ public static class Test101Scene
 		ring.debris = Make("Debris", ring.transform);
 		ring.debris.SetActive(false);
 		return ring;
-	}
-
-	static Text Label (string name, Transform parent, string text = "")
-	{
-		Text label = Make(name, parent).AddComponent<Text>();
-		label.text = text;
-		return label;
-	}
-
-	static GameObject Make (string name, Transform parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		return go;
 	}
 }

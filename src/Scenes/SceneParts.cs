@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+/// <summary>
+/// The pieces the scene code builds with, as a designer lays them out in a Unity scene: a child
+/// object, a label, a picture, and a button with its listeners.
+/// </summary>
+public static class SceneParts
+{
+	public static GameObject Make (string name, Transform parent, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent, false);
+		go.SetActive(active);
+		return go;
+	}
+
+	public static Text Label (string name, Transform parent, string text = "")
+	{
+		Text label = Make(name, parent).AddComponent<Text>();
+		label.text = text;
+		return label;
+	}
+
+	public static Image Picture (string name, Transform parent)
+	{
+		return Make(name, parent).AddComponent<Image>();
+	}
+
+	/// <summary>
+	/// A Button with its listeners in order; with no name it goes on the parent itself.
+	/// </summary>
+	public static Button Click (string name, Transform parent, params UnityAction[] calls)
+	{
+		Button button = (name == null ? parent.gameObject : Make(name, parent)).AddComponent<Button>();
+		foreach (UnityAction call in calls)
+			button.onClick.AddListener(call);
+		return button;
+	}
+}
