@@ -10,8 +10,16 @@ public class ControlActionState : FSMState {
 
 	public PlayerController player;
 
+	// The frame control was taken: the press that handed it over is not read again.
+	int enteredFrame;
+
 	public ControlActionState(int id) : base(id)
 	{
+	}
+
+	public override void DoBeforeEntering()
+	{
+		enteredFrame = Time.frameCount;
 	}
 
 	public override void Act(float deltaTime)
@@ -31,7 +39,7 @@ public class ControlActionState : FSMState {
 				player.ChangeActionState(PlayerController.ActionStateID.Block);
 			else if (device.Action2.WasPressed)
 				player.ChangeActionState(PlayerController.ActionStateID.Steal);
-			else if (device.Action3.WasPressed)
+			else if (device.Action3.WasPressed && enteredFrame != Time.frameCount)
 				player.SwitchControl();
 		}
 	}

@@ -159,6 +159,17 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void Action3OnDefenceHandsTheUserToTheTeammate ()
+	{
+		Load();
+		Play(6, "MatchUp1", "Player1", "Teammate");
+		Press("Action3");
+		Engine.Step();
+		Assert.Equal(PlayerController.ActionStateID.AutoControl, P("Player1").mainActionStatedID);
+		Assert.Equal((int)PlayerController.ActionStateID.Control, P("Teammate").fsmAction.CurrentStateID);
+	}
+
+	[Fact]
 	public void HoldingTheBallRunsOutTheShotClock ()
 	{
 		Load();
