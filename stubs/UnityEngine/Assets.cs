@@ -55,7 +55,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Sprite : Object { public Texture2D texture; }
+	public class Sprite : Object { }
 	public class Font : Object { }
 	public class Shader : Object { public static Shader Find(string name) { Shader s = new Shader(); s.name = name; return s; } }
 	public class Material : Object
@@ -63,10 +63,8 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Color color = Color.white;
 		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
-		public Material(Shader shader) { shader0 = shader; }
+		public Material(Shader shader) { }
 		internal Material() { }
-		Shader shader0;
-		public Shader shader { get { return shader0; } set { shader0 = value; } }
 	}
 
 	public class Renderer : Component
@@ -110,7 +108,7 @@ namespace UnityEngine
 			if (cache.TryGetValue(key, out o)) return o;
 			foreach (string file in Find(path))
 			{
-				o = Make(file, type, path);
+				o = Make(file, type);
 				if (o != null) { o.name = Path.GetFileNameWithoutExtension(file); break; }
 			}
 			return cache[key] = o;
@@ -134,7 +132,7 @@ namespace UnityEngine
 			return paths.Where(p => part(p).Equals(name, StringComparison.OrdinalIgnoreCase)).OrderBy(p => part(p) == name ? 0 : 1).ToList();
 		}
 
-		static Object Make(string file, Type type, string path)
+		static Object Make(string file, Type type)
 		{
 			switch (Path.GetExtension(file).ToLowerInvariant())
 			{
@@ -144,30 +142,16 @@ namespace UnityEngine
 					Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(cls)).FirstOrDefault(x => x != null);
 					if (t == null || !type.IsAssignableFrom(t)) return null;
 					ScriptableObject so = ScriptableObject.CreateInstance(t);
-					JsonConvert.PopulateObject(text, so, new JsonSerializerSettings { Converters = { new AssetConverter() } });
+					JsonConvert.PopulateObject(text, so);
 					return so;
 				case ".png":
-					if (type == typeof(Sprite)) return new Sprite { texture = Load<Texture2D>(path) };
+					if (type == typeof(Sprite)) return new Sprite();
 					if (!type.IsAssignableFrom(typeof(Texture2D))) return null;
 					byte[] b = File.ReadAllBytes(file);
 					return new Texture2D(b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19], b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]);
 				case ".mat": return type.IsAssignableFrom(typeof(Material)) ? new Material() : null;
 				default: return type.IsAssignableFrom(typeof(Font)) ? new Font() : null;
 			}
-		}
-
-		// In the JSON an asset field (Sprite, Texture2D, Material ...) is written as its Resources path.
-		class AssetConverter : JsonConverter
-		{
-			public override bool CanConvert(Type t) { return typeof(Object).IsAssignableFrom(t); }
-			public override object ReadJson(JsonReader reader, Type t, object existing, JsonSerializer s)
-			{
-				if (reader.TokenType != JsonToken.StartObject) return reader.Value == null ? null : Load((string)reader.Value, t);
-				object o = ScriptableObject.CreateInstance(t);
-				s.Populate(reader, o);
-				return o;
-			}
-			public override void WriteJson(JsonWriter writer, object value, JsonSerializer s) { writer.WriteValue(value == null ? null : ((Object)value).name); }
 		}
 	}
 
@@ -180,14 +164,14 @@ namespace UnityEngine
 		internal static void Load() { data = File.Exists(FilePath) ? JsonConvert.DeserializeObject<Data>(File.ReadAllText(FilePath)) : new Data(); }
 		public static void Save() { if (Application.persistentDataPath != null) File.WriteAllText(FilePath, JsonConvert.SerializeObject(data)); }
 
-		public static void SetInt(string key, int value) { DeleteKey(key); data.ints[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { DeleteKey(key); data.floats[key] = value; Save(); }
-		public static void SetString(string key, string value) { DeleteKey(key); data.strings[key] = value; Save(); }
+		public static void SetInt(string key, int value) { Remove(key); data.ints[key] = value; Save(); }
+		public static void SetFloat(string key, float value) { Remove(key); data.floats[key] = value; Save(); }
+		public static void SetString(string key, string value) { Remove(key); data.strings[key] = value; Save(); }
 		public static int GetInt(string key, int defaultValue = 0) { int v; return data.ints.TryGetValue(key, out v) ? v : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { float v; return data.floats.TryGetValue(key, out v) ? v : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { string v; return data.strings.TryGetValue(key, out v) ? v : defaultValue; }
 		public static bool HasKey(string key) { return data.ints.ContainsKey(key) || data.floats.ContainsKey(key) || data.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { data.ints.Remove(key); data.floats.Remove(key); data.strings.Remove(key); Save(); }
-		public static void DeleteAll() { data = new Data(); Save(); }
+		public static void DeleteKey(string key) { Remove(key); Save(); }
+		static void Remove(string key) { data.ints.Remove(key); data.floats.Remove(key); data.strings.Remove(key); }
 	}
 }
