@@ -20,6 +20,7 @@ public class AutoControlActionState : FSMState {
 	public override void DoBeforeEntering()
 	{
 		nextDecision = Time.time + 0.5f;
+		player.UpdateFaceMode(FaceSwapper.FaceMode.normal);
 	}
 
 	public override void Act(float deltaTime)

@@ -137,7 +137,7 @@ public class BallController : MonoBehaviour {
 			Vector3 drift = (targetPosition - originalPosition).FloorPosition() * 0.5f;
 			Vector3 to = targetPosition + drift;
 			to.x = Mathf.Clamp(to.x, -BSGameplaySettings.COURT_BOUNDS_X, BSGameplaySettings.COURT_BOUNDS_X);
-			to.z = Mathf.Clamp(to.z, -7.5f, 7.5f);
+			to.z = Mathf.Clamp(to.z, -PlayerController.courtBoundsZ, PlayerController.courtBoundsZ);
 			Fly(to, nextLob * 0.5f, nextLob, nextLob * 0.5f);
 		}
 	}
@@ -191,14 +191,21 @@ public class BallController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A loose ball taken by reaching it; after a miss or a block that is a rebound.
+	/// A loose ball taken by reaching it; after a miss or a block that is a rebound. The other side
+	/// taking it gets a fresh shot clock.
 	/// </summary>
 	public void Take(PlayerController player)
 	{
 		bool rebound = isRebound;
+		if (player.courtBasketID != teamID)
+			player.gameManager.TimeOn();
 		Hold(player, StatusID.Handled);
-		if (rebound)
+		if (rebound) {
+			player.animatorController.ReboundJump();
+			player.animatorController.ReboundFall();
+			player.Land();
 			Fire(OnRebound, player);
+		}
 	}
 
 	public void Stolen(PlayerController stealer)
@@ -207,7 +214,7 @@ public class BallController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Thrown toward the receiver's hands; an interceptor catches it instead.
+	/// Thrown from the passer's hand toward the receiver's hands; an interceptor catches it instead.
 	/// </summary>
 	public void Pass(PlayerController from, PlayerController to, PlayerController interceptor)
 	{
@@ -215,6 +222,7 @@ public class BallController : MonoBehaviour {
 		receiver = interceptor != null ? interceptor : to;
 		ownerPlayer = null;
 		currentStatusID = StatusID.Pass;
+		thisTransform.position = HandPosition(from);
 		Fly(HandPosition(receiver), 0.2f + from.floorPosition.FloorDistance(receiver.position) / 15f, 0.3f, 0);
 	}
 

@@ -20,6 +20,7 @@ public class ControlActionState : FSMState {
 	public override void DoBeforeEntering()
 	{
 		enteredFrame = Time.frameCount;
+		player.UpdateFaceMode(FaceSwapper.FaceMode.normal);
 	}
 
 	public override void Act(float deltaTime)
@@ -27,6 +28,8 @@ public class ControlActionState : FSMState {
 		InputDevice device = InputManager.ActiveDevice;
 		player.Move(new Vector3(device.LeftStickX, 0, device.LeftStickY));
 		player.TakeLooseBall();
+		if (enteredFrame == Time.frameCount)
+			return;
 		if (player.HasBall()) {
 			if (device.Action1.WasPressed)
 				player.Attack();
@@ -39,7 +42,7 @@ public class ControlActionState : FSMState {
 				player.ChangeActionState(PlayerController.ActionStateID.Block);
 			else if (device.Action2.WasPressed)
 				player.ChangeActionState(PlayerController.ActionStateID.Steal);
-			else if (device.Action3.WasPressed && enteredFrame != Time.frameCount)
+			else if (device.Action3.WasPressed)
 				player.SwitchControl();
 		}
 	}

@@ -44,6 +44,7 @@ public class DunkActionState : FSMState {
 			isSlammed = true;
 			if (player.ball.ownerPlayer == player) {
 				player.animatorController.SlamDunk();
+				player.animatorController.HangDunk();
 				player.ball.DunkScored(player);
 				player.gameManager.DunkSuccess();
 			}

@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour {
 	public float knockback;
 	public float threePointDistance = 6.75f;
 	public float dunkDistance = 2.5f;
-	public float courtBoundsZ = 7.5f;
+	public static float courtBoundsZ = 7.5f;
 	[HideInInspector]
 	public Vector3 moveDirection;
 

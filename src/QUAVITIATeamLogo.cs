@@ -35,10 +35,12 @@ public class QUAVITIATeamLogo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the logo and gives both portraits the team's starters.
+	/// Shows the logo and gives both portraits the team's starters. An open picker of the other side
+	/// is built afresh, so that it never offers this team.
 	/// </summary>
 	public void Init()
 	{
+		if(otherTeam.teamRosterController.container.activeSelf) otherTeam.OpenTeamRoster();
 		GetComponent<Image>().sprite = Resources.Load<Sprite>(currentTeam.logoLocation);
 		player1.TeamChanged(currentTeam.TeamID);
 		player2.TeamChanged(currentTeam.TeamID);

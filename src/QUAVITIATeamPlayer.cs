@@ -34,7 +34,6 @@ public class QUAVITIATeamPlayer : MonoBehaviour
         if(playerConfig == null)
         {
             Debug.Log("player config is null.fuck that shit!!");
-            playerConfig = Resources.Load("Players/Players") as PlayerConfig;
         }
         // The list and playerCount are replaced on every call, so they always belong to the last
         // team passed in.

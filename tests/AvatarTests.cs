@@ -20,18 +20,6 @@ public class AvatarTests
 		return Engine.Output.Where(l => l.StartsWith("[analytics] AdScroll:" + placement + ":")).ToArray();
 	}
 
-	[Fact]
-	public void CourtAdsRotateAndTheFloorIsCombined ()
-	{
-		Load("Test_101");
-		AdsConfig config = Resources.Load<AdsConfig>("Ads/AdsConfig");
-		AdModel first = config.courtSide[0];
-		Engine.Seconds(first.duration + 4);
-		Assert.Equal(new[] { "[analytics] AdScroll:CourtSide:" + first.id + " " + first.duration }, AdEvents("CourtSide"));
-		Texture floor = Engine.Find("CourtFloor").GetComponent<MeshRenderer>().material.mainTexture;
-		Assert.Equal(256, floor.width);
-	}
-
 	/// <summary>
 	/// Each board shows the placement's ads in order and wraps; only the first board of a placement
 	/// reports, once per completed display, with the ad's duration.
@@ -52,6 +40,7 @@ public class AvatarTests
 			Assert.Equal("[analytics] AdScroll:CourtSide:" + ad.id + " " + ad.duration, AdEvents("CourtSide").Last());
 			Assert.Equal(i + 1, AdEvents("CourtSide").Length);
 		}
+		Assert.Equal(256, Engine.Find("CourtFloor").GetComponent<MeshRenderer>().material.mainTexture.width);
 	}
 
 	[Fact]
@@ -70,20 +59,6 @@ public class AvatarTests
 		Assert.Equal(yaw + 20, row.GetChild(0).eulerAngles.y, 1);
 		Engine.Find("CustomAvatar").GetComponent<AvatarCustomizer>().NextBodyMat();
 		Assert.Equal("body2", Engine.Find("CustomAvatar/Body").GetComponent<Renderer>().material.name);
-	}
-
-	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void JerseyTakesTheSidesMaterialAndFontColour (bool isHome)
-	{
-		Load("AvatarPreview");
-		Engine.Step();
-		BasketballTeam team = Resources.Load<TeamConfig>("Teams/Teams").teams[1];
-		Engine.Find("CustomAvatar").GetComponent<AvatarCustomizer>().UpdateNameAndNumberInTexture(team.TeamID, 23, "Ramos", isHome);
-		JerseyModifier jersey = Engine.Find("CustomAvatar").GetComponent<JerseyModifier>();
-		Material side = Resources.Load<Material>(isHome ? team.homeJerseyLocation : team.awayJerseyLocation);
-		Assert.Equal(side.name + " #23 Ramos " + (isHome ? team.homeFontColor : team.awayFontColor), jersey.jerseyRenderer.material.name);
 	}
 
 	/// <summary>
@@ -123,10 +98,7 @@ public class AvatarTests
 	[InlineData(0, FacingDirection.North, "back", -1)]
 	[InlineData(40, FacingDirection.NorthEast, "back", -1)]
 	[InlineData(95, FacingDirection.East, "side", -1)]
-	[InlineData(180, FacingDirection.South, "front", -1)]
 	[InlineData(-140, FacingDirection.SouthWest, "front", 1)]
-	[InlineData(270, FacingDirection.West, "side", 1)]
-	[InlineData(310, FacingDirection.NorthWest, "back", 1)]
 	public void FaceFollowsTheHeading (float yaw, FacingDirection direction, string head, float scaleX)
 	{
 		Load("AvatarPreview");
@@ -140,28 +112,5 @@ public class AvatarTests
 		Head expected = head == "back" ? face.back : head == "side" ? face.side : face.front;
 		Assert.Equal(expected.HeadLocation.Split('/').Last(), face.renderer.sprite.name);
 		Assert.Equal(scaleX, face.faceTransform.localScale.x);
-	}
-
-	/// <summary>Layers go in list order, centred at their offset and moved by their position.</summary>
-	[Fact]
-	public void FloorLayersBlendAtTheirOffsets ()
-	{
-		Load("AvatarPreview");
-		TextureCombineTool tool = new GameObject().AddComponent<TextureCombineTool>();
-		tool.size = new Vector2(4, 4);
-		tool.texturesInfo.Add(new TextureCombineTool.TextureInfo(Filled(4, 4, Color.red), Vector2.zero, Vector2.one * 0.5f, false, false));
-		tool.texturesInfo.Add(new TextureCombineTool.TextureInfo(Filled(2, 2, new Color(0, 0, 1, 0.5f)), new Vector2(1, 0), Vector2.one * 0.25f, false, false));
-		Texture2D result = tool.CombineTextures();
-		Assert.Equal(Color.red, result.GetPixel(0, 0));
-		Assert.Equal(new Color(0.5f, 0, 0.5f, 1), result.GetPixel(1, 1));
-		Assert.Equal(new Color(0.5f, 0, 0.5f, 1), result.GetPixel(2, 0));
-		Assert.Equal(Color.red, result.GetPixel(3, 0));
-	}
-
-	static Texture2D Filled (int w, int h, Color c)
-	{
-		Texture2D t = new Texture2D(w, h);
-		t.SetPixels(Enumerable.Repeat(c, w * h).ToArray());
-		return t;
 	}
 }

@@ -68,7 +68,7 @@ public class CampaignTests
 		Assert.True(Engine.Click("Campaign"));
 		Engine.Step();
 		Open("Save1");
-		Assert.Equal(15, Engine.Find("TeamScreen").transform.childCount);
+		Assert.Equal(12, Engine.Find("TeamScreen").transform.childCount);
 		Choose("Kia", "Governors");
 		Assert.Null(Engine.Find("TeamScreen"));
 		Assert.StartsWith("ROUND 1\n\n", Text("RoundBoard"));

@@ -142,31 +142,47 @@ public class MatchTests
 		Assert.Equal(1, handler.statsTracker.turnover);
 	}
 
-	[Fact]
-	public void TheUserBlocksAShotInTheAir ()
+	/// <summary>
+	/// The side that takes the blocked ball gets a fresh shot clock only if it was defending.
+	/// </summary>
+	[Theory]
+	[InlineData("Teammate", "MatchUp1", true)]
+	[InlineData("MatchUp1", "Teammate", false)]
+	public void TheUserBlocksAShotInTheAir (string taker, string other, bool isReset)
 	{
 		Load();
-		PlayerController shooter = Play(6, "MatchUp1", "Player1");
+		PlayerController shooter = Play(6, "MatchUp1", "Player1", "Teammate");
 		PlayerController user = P("Player1");
 		user.thisTransform.position = new Vector3(5.5f, 0, 0);
 		user.rating.block.baseValue = 10;
+		gm.shotClock = 10;
 		shooter.ChangeActionState(PlayerController.ActionStateID.Shoot);
 		Press("Action1");
 		Engine.Seconds(0.3f);
 		Assert.Equal(BallController.StatusID.LooseBall, ball.currentStatusID);
 		Assert.Equal(1, user.statsTracker.blockSuccess);
 		Assert.Equal(0, shooter.statsTracker.twoPointsAttempt);
+		P(other).enabled = false;
+		Until(() => ball.ownerPlayer != null);
+		Assert.Equal(P(taker), ball.ownerPlayer);
+		Assert.Equal(isReset, gm.shotClock > 20);
 	}
 
-	[Fact]
-	public void Action3OnDefenceHandsTheUserToTheTeammate ()
+	/// <summary>
+	/// On defence and with the teammate holding the ball, the press only hands control over.
+	/// </summary>
+	[Theory]
+	[InlineData("MatchUp1")]
+	[InlineData("Teammate")]
+	public void Action3HandsTheUserToTheTeammate (string holder)
 	{
 		Load();
-		Play(6, "MatchUp1", "Player1", "Teammate");
+		Play(6, holder, "Player1", "Teammate");
 		Press("Action3");
 		Engine.Step();
 		Assert.Equal(PlayerController.ActionStateID.AutoControl, P("Player1").mainActionStatedID);
 		Assert.Equal((int)PlayerController.ActionStateID.Control, P("Teammate").fsmAction.CurrentStateID);
+		Assert.Equal(P(holder), ball.ownerPlayer);
 	}
 
 	[Fact]

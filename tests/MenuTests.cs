@@ -114,6 +114,12 @@ public class MenuTests
 		Assert.Equal(1, items[10].color.a);
 		for (int i = 0; i < 12; i++) Engine.Click("Team2Previous");
 		Assert.Equal(1, items[0].color.a);
+
+		// A team chosen on one side leaves the other side's open picker.
+		Engine.Click("Team1Logo");
+		Engine.Click("Team2Choose");
+		Engine.Step();
+		Assert.DoesNotContain(RosterItems("Team1Roster"), i => "logos/" + i.sprite.name == Selection.Team2.logoLocation);
 	}
 
 	[Fact]

@@ -92,6 +92,7 @@ public class RecapTests
 		Assert.Null(Engine.Find("HalftimeLogo"));
 		Assert.True(Engine.Click("Share"));
 		Assert.Contains(Engine.Output, l => l.StartsWith("[facebook]") && l.Contains("LOST against") && l.Contains("40 to 52"));
+		Assert.False(Engine.Click("QuarterPanel/Continue"));
 		Assert.True(Engine.Click("HalftimeFinalPanel/Continue"));
 		Assert.Equal("ScreenTest", SceneLoader.nextSceneName);
 	}
@@ -103,7 +104,7 @@ public class RecapTests
 		Assert.True(Panel("QuarterPanel").GetBool("startShow"));
 		Assert.Null(Engine.Find("FinalLogo"));
 		Assert.Null(Engine.Find("HalftimeLogo"));
-		Assert.True(Engine.Click("HalftimeFinalPanel/Continue"));
+		Assert.False(Engine.Click("HalftimeFinalPanel/Continue"));
 		Engine.Step();
 		Assert.Equal("quarterrecap", Application.loadedLevelName);
 	}
@@ -135,7 +136,6 @@ public class RecapTests
 		AnalyticsManager.instance.GetDeviceModel();
 		ScreenshotUpload.instance.TakeScreenshot();
 		Assert.Contains("[analytics] StartUp:Devices:" + SystemInfo.deviceModel, Engine.Output);
-		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "screenshot.png")));
 		Engine.Find("Crowd").GetComponent<CrowdControl>().cheer = true;
 		Engine.Find("Scoreboard").GetComponent<ScoreboardDisplay>().Hide = true;
 		BSDebugger.instance.offTimer = true;

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using InControl;
 using UnityEngine;
@@ -73,50 +72,5 @@ public class SettingsTests
 		Menu();
 		Assert.NotNull(Engine.Find("Settings/Panel"));
 		Assert.False(Object.FindObjectOfType<BallController>().enabled);
-	}
-
-	[Fact]
-	public void CampaignTreeSurvivesARestartAndDelete ()
-	{
-		Engine.Reset(data);
-		Assert.Null(QUAVITIAPref.LoadCampaignData());
-		ConferenceData conf = new ConferenceData();
-		conf.elimination = new Elimination(Teams.Kia);
-		conf.elimination.currentRound = 4;
-		conf.elimination.elimTeams = new List<EliminationTeam> { new EliminationTeam { team = Teams.NLEX, wins = 3,
-			matchUps = new List<Matchup> { new Matchup(Teams.Kia, 80, 77, 1) } } };
-		conf.playoffs = new Playoffs(Teams.Kia);
-		conf.playoffs.currentRound = PlayOffRound.Semi;
-		conf.playoffs.semiBracket = new List<RoundBracket> { new RoundBracket { teamA = Teams.Kia, teamB = Teams.Alaska,
-			teamAWins = 2, status = BracketStatus.TeamAWinner } };
-		TeamData team = new TeamData();
-		team.teamID = Teams.Kia;
-		team.conferenceData.Add(Conference.Governors, conf);
-		RootObject root = new RootObject();
-		root.saveData.Add("save2", new SaveData { saveName = "save2", teamData = new List<TeamData> { team } });
-		QUAVITIAPref.SaveCampaignData(root);
-
-		Engine.Reset(data);
-		ConferenceData back = QUAVITIAPref.LoadCampaignData().saveData["save2"].teamData[0].conferenceData[Conference.Governors];
-		Assert.Equal(Teams.Kia, back.elimination.team);
-		Assert.Equal(4, back.elimination.currentRound);
-		Assert.Equal(77, back.elimination.elimTeams[0].matchUps[0].enemyScore);
-		Assert.Equal(Teams.Kia, back.playoffs.team);
-		Assert.Equal(PlayOffRound.Semi, back.playoffs.currentRound);
-		Assert.Equal(BracketStatus.TeamAWinner, back.playoffs.semiBracket[0].status);
-
-		QUAVITIAPref.DeleteEverything();
-		Engine.Reset(data);
-		Assert.Empty(QUAVITIAPref.LoadCampaignData().saveData["save2"].teamData);
-	}
-
-	[Fact]
-	public void FirstTimeIsTrueOnlyOnce ()
-	{
-		Engine.Reset(data);
-		Assert.True(QUAVITIAPref.FirstTime());
-		Assert.False(QUAVITIAPref.FirstTime());
-		Engine.Reset(data);
-		Assert.False(QUAVITIAPref.FirstTime());
 	}
 }

@@ -17,7 +17,8 @@ public static class CampaignPanels
 		GameObject elimination = Make("EliminationScreen", root, false);
 		GameObject playoff = Make("PlayoffScreen", root, false);
 
-		// Team screen: the grid is made from the prefab by the organizer's own CreateTeamButtons pass.
+		// Team screen: the twelve playable teams' buttons, made from the prefab as the organizer's editor
+		// pass leaves them once the designer keeps only real teams; the prefab stays for that pass.
 		GameObject prefab = Make("TeamButton", null, true);
 		TeamSelectButton tsb = prefab.AddComponent<TeamSelectButton>();
 		tsb.button = prefab.AddComponent<Button>();
@@ -27,7 +28,12 @@ public static class CampaignPanels
 		GameObject team = Make("TeamScreen", root, false);
 		TeamGridOrganizer grid = team.AddComponent<TeamGridOrganizer>();
 		grid.buttonPrefab = prefab;
-		grid.CreateTeamButtons = true;
+		for (int i = 0; i < 12; i++) {
+			TeamSelectButton b = (TeamSelectButton)Object.Instantiate(tsb);
+			b.transform.SetParent(team.transform, false);
+			b.name = b.teamName.text = ((Teams)i).ToString();
+			b.team = (Teams)i;
+		}
 
 		ConferenceSelection cs = Make("Conferences", conference.transform, true).AddComponent<ConferenceSelection>();
 		cs.eliminationScreen = elimination;

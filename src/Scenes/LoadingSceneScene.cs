@@ -1,5 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
+using static SceneParts;
 
 /// <summary>
 /// Scene code of LoadingScene: the SceneLoader with its progress text, and a tap target over the
@@ -10,11 +10,7 @@ public static class LoadingSceneScene
 	public static void Build()
 	{
 		SceneLoader loader = new GameObject("SceneLoader").AddComponent<SceneLoader>();
-		GameObject progress = new GameObject("Progress");
-		progress.transform.SetParent(loader.transform, false);
-		loader.text = progress.AddComponent<Text>();
-		GameObject tap = new GameObject("TapToStart");
-		tap.transform.SetParent(loader.transform, false);
-		tap.AddComponent<Button>().onClick.AddListener(loader.Tap);
+		loader.text = Label("Progress", loader.transform);
+		Click("TapToStart", loader.transform, loader.Tap);
 	}
 }

@@ -71,9 +71,9 @@ public static class MatchLookScene
 	{
 		PlayerIndicator indicator = new GameObject("PlayerIndicator").AddComponent<PlayerIndicator>();
 		indicator.userIndicatorTransform = Make("UserIndicator", indicator.transform).transform;
-		indicator.userIndicatorTransform.gameObject.AddComponent<SpriteRenderer>();
+		indicator.userIndicatorTransform.gameObject.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("indicators/user");
 		indicator.releaseIndicatorTransform = Make("ReleaseIndicator", indicator.transform).transform;
-		indicator.releaseIndicatorTransform.gameObject.AddComponent<SpriteRenderer>();
+		indicator.releaseIndicatorTransform.gameObject.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("indicators/release");
 		indicator.shootAccuracyIndicator = Make("ShootAccuracy", indicator.transform).AddComponent<PolygonGenerator>();
 		return indicator.gameObject;
 	}

@@ -97,6 +97,13 @@ public static class QuarterRecapScene
 		p[0].otherPortrait = p[1]; p[1].otherPortrait = p[0];
 		p[2].otherPortrait = p[3]; p[3].otherPortrait = p[2];
 		screen.player1 = p[0]; screen.player2 = p[1]; screen.player3 = p[2]; screen.player4 = p[3];
+
+		// A panel is on screen only while its last trigger is startShow; off screen its buttons take no click.
+		foreach (Animator panel in new[] { screen.quarterPanel, screen.halftimePanel }) {
+			Button[] buttons = panel.GetComponentsInChildren<Button>(true);
+			panel.triggered = trigger => { foreach (Button b in buttons) b.enabled = trigger == "startShow"; };
+			panel.triggered(null);
+		}
 	}
 
 	/// <summary>
@@ -110,10 +117,7 @@ public static class QuarterRecapScene
 		pr.portrait = Picture("Portrait", t).gameObject;
 		pr.lockObject = Label("Lock", t, "LOCKED").gameObject;
 		pr.lockObject.SetActive(false);
-		QUAVITIAPlayerDetails d = card.AddComponent<QUAVITIAPlayerDetails>();
-		d.name = Label("Name", t); d.speed = Label("Speed", t); d.threePt = Label("ThreePt", t);
-		d.dunk = Label("Dunk", t); d.pass = Label("Pass", t); d.drible = Label("Dribble", t);
-		d.steal = Label("Steal", t); d.block = Label("Block", t); d.clutch = Label("Clutch", t);
+		Details(card);
 		Click(null, t, pr.Clicked);
 		return Engine.Prefab(card);
 	}

@@ -38,4 +38,17 @@ public static class SceneParts
 			button.onClick.AddListener(call);
 		return button;
 	}
+
+	/// <summary>
+	/// A player card's details: the name and eight stats, one label each.
+	/// </summary>
+	public static QUAVITIAPlayerDetails Details (GameObject go)
+	{
+		QUAVITIAPlayerDetails d = go.AddComponent<QUAVITIAPlayerDetails>();
+		Transform t = go.transform;
+		d.name = Label("Name", t); d.speed = Label("Speed", t); d.threePt = Label("ThreePt", t);
+		d.dunk = Label("Dunk", t); d.pass = Label("Pass", t); d.drible = Label("Dribble", t);
+		d.steal = Label("Steal", t); d.block = Label("Block", t); d.clutch = Label("Clutch", t);
+		return d;
+	}
 }

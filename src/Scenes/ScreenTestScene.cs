@@ -54,7 +54,9 @@ public static class ScreenTestScene
 		versus.lightning = Make("VersusLightning", v, true);
 		versus.vsScreenBack = Make("VsScreenBack", v, false);
 		versus.vsText = Label("VsText", versus.vsScreenBack.transform, "VS").gameObject;
-		GameObject front = Make("VsScreenFront", v, false);
+		// The front is active under the lightning, so its logos and portraits are awake when the
+		// scene loads; VersusScreen.Start hides the lightning and the front with it.
+		GameObject front = Make("VsScreenFront", versus.lightning.transform, true);
 		versus.vsScreenFront = front;
 		GraphicIgnoreRaycast behind = front.AddComponent<GraphicIgnoreRaycast>();
 		versus.uiBehind.Add(behind);
@@ -136,22 +138,6 @@ public static class ScreenTestScene
 		button.onClick.AddListener(versus.ShowPlayerSelectionCanvas);
 		button.onClick.AddListener(player.Clicked);
 		return player;
-	}
-
-	static QUAVITIAPlayerDetails Details(GameObject go)
-	{
-		QUAVITIAPlayerDetails details = go.AddComponent<QUAVITIAPlayerDetails>();
-		Transform t = go.transform;
-		details.name = Label("Name", t, "");
-		details.speed = Label("Speed", t, "");
-		details.threePt = Label("ThreePt", t, "");
-		details.dunk = Label("Dunk", t, "");
-		details.pass = Label("Pass", t, "");
-		details.drible = Label("Dribble", t, "");
-		details.steal = Label("Steal", t, "");
-		details.block = Label("Block", t, "");
-		details.clutch = Label("Clutch", t, "");
-		return details;
 	}
 
 	static GameObject Animated(string name, Transform parent, string text, string clip, float length)

@@ -72,6 +72,13 @@ public static class Test101Scene
 		gm.virtualControl.button3 = Make("Action3", c).AddComponent<TouchButtonControl>();
 		gm.virtualControl.stickControl = Make("LeftStick", c).AddComponent<TouchStickControl>();
 		gm.virtualControl.stickControl.knobRange = 60;
+		// The touch buttons' faces on offence (shoot, evade, pass) and defence (block, steal, switch).
+		BSGameManager.VirtualControl v = gm.virtualControl;
+		System.Func<string, Sprite> face = name => Resources.Load<Sprite>("controls/" + name);
+		v.shoot1Sprite = face("shoot1"); v.evade1Sprite = face("evade1"); v.pass1Sprite = face("pass1");
+		v.shoot2Sprite = face("shoot2"); v.evade2Sprite = face("evade2"); v.pass2Sprite = face("pass2");
+		v.block1Sprite = face("block1"); v.steal1Sprite = face("steal1"); v.switch1Sprite = face("switch1");
+		v.block2Sprite = face("block2"); v.steal2Sprite = face("steal2"); v.switch2Sprite = face("switch2");
 
 		SettingsPanelScene.Build(ui, gm);
 		MatchLookScene.Build(gm);

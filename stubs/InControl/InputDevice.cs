@@ -1,5 +1,5 @@
 // Stand-in for InControl's InputDevice: a left stick, three action buttons and a menu button whose
-// state is set from outside; a change shows as WasPressed/WasReleased during the next frame.
+// state is set from outside; a press shows as WasPressed during the next frame.
 using UnityEngine;
 
 namespace InControl
@@ -41,7 +41,6 @@ namespace InControl
 
 	public class InputControl
 	{
-		private int changeFrame = -1;
 		private int pressFrame = -1;
 
 		public float Value { get; private set; }
@@ -56,20 +55,12 @@ namespace InControl
 			get { return pressFrame == Time.frameCount; }
 		}
 
-		public bool WasReleased
-		{
-			get { return !IsPressed && changeFrame == Time.frameCount; }
-		}
-
 		internal void Set(float value)
 		{
 			bool was = IsPressed;
 			Value = value;
-			if (was != IsPressed)
-			{
-				changeFrame = NextFrame;
-				if (IsPressed) pressFrame = changeFrame;
-			}
+			if (!was && IsPressed)
+				pressFrame = NextFrame;
 		}
 
 		// The frame that the host's next step runs.

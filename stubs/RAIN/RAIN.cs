@@ -1,4 +1,4 @@
-// Stand-in for the RAIN AI plug-in: the rig and mind only keep the behaviour tree they are given.
+// Stand-in for the RAIN AI plug-in: the rig and mind take the behaviour tree they are given and run nothing.
 // The CPU players' decisions are the game's own code.
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,13 +22,8 @@ namespace RAIN.Minds
 
 	public class BasicMind : RAINMind
 	{
-		public RAIN.BehaviorTrees.BTAsset BehaviorTree;
-		public List<RAIN.BehaviorTrees.BTAssetBinding> Bindings;
-
 		public void SetBehavior(RAIN.BehaviorTrees.BTAsset behaviorAsset, List<RAIN.BehaviorTrees.BTAssetBinding> bindings)
 		{
-			BehaviorTree = behaviorAsset;
-			Bindings = bindings;
 		}
 	}
 }

@@ -15,8 +15,10 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		// A trigger stays set until reset (no state machine here consumes it).
-		public void SetTrigger(string name) { parameters[name] = true; lastTrigger = name; }
+		// A trigger stays set until reset (no state machine here consumes it); what the clip it starts
+		// animates, the scene code gives as triggered.
+		public Action<string> triggered;
+		public void SetTrigger(string name) { parameters[name] = true; lastTrigger = name; if (triggered != null) triggered(name); }
 		internal string lastTrigger;
 		public void ResetTrigger(string name) { parameters[name] = false; }
 	}

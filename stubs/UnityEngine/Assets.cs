@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using Newtonsoft.Json;
 
@@ -24,35 +23,6 @@ namespace UnityEngine
 		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void Apply() { }
-
-		public byte[] EncodeToPNG()
-		{
-			MemoryStream raw = new MemoryStream();
-			using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Fastest, true))
-				for (int y = height - 1; y >= 0; y--)
-				{
-					z.WriteByte(0);
-					for (int x = 0; x < width; x++)
-					{
-						Color c = pixels[y * width + x];
-						foreach (float f in new[] { c.r, c.g, c.b, c.a }) z.WriteByte((byte)(Mathf.Clamp01(f) * 255));
-					}
-				}
-			MemoryStream png = new MemoryStream();
-			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-			Chunk(png, "IHDR", Be(width).Concat(Be(height)).Concat(new byte[] { 8, 6, 0, 0, 0 }).ToArray());
-			Chunk(png, "IDAT", raw.ToArray());
-			Chunk(png, "IEND", new byte[0]);
-			return png.ToArray();
-		}
-		static byte[] Be(int v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
-		static void Chunk(Stream s, string type, byte[] data)
-		{
-			byte[] body = type.Select(ch => (byte)ch).Concat(data).ToArray();
-			uint crc = 0xFFFFFFFF;
-			foreach (byte b in body) { crc ^= b; for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1; }
-			s.Write(Be(data.Length), 0, 4); s.Write(body, 0, body.Length); s.Write(Be((int)~crc), 0, 4);
-		}
 	}
 
 	public class Sprite : Object { }
@@ -61,8 +31,7 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
-		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
+		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
 		public Material(Shader shader) { }
 		internal Material() { }
 	}

@@ -85,7 +85,7 @@ namespace UnityEngine
 			keysNow = keysNext; keysNext = new HashSet<KeyCode>();
 			List<Component> list = new List<Component>();
 			foreach (GameObject go in ActiveObjects()) list.AddRange(go.components);
-			foreach (Component c in list) if (Live(c) && !c.started) { c.started = true; Send(c, "Start"); }
+			StartPending(list);
 			foreach (Component c in list) if (Live(c)) Send(c, "Update");
 			foreach (Coroutine co in coroutines.ToArray()) co.Tick();
 			coroutines.RemoveAll(co => co.done);
@@ -100,6 +100,8 @@ namespace UnityEngine
 			}
 			if (pendingLevel != null) LoadScene(pendingLevel);
 		}
+
+		static void StartPending(List<Component> list) { foreach (Component c in list) if (Live(c) && !c.started) { c.started = true; Send(c, "Start"); } }
 
 		static bool Enabled(Component c) { return !(c is Behaviour) || ((Behaviour)c).enabledField; }
 		static bool Live(Component c) { return !c.destroyed && c.awoken && Enabled(c) && c.go.activeInHierarchy; }
@@ -200,8 +202,10 @@ namespace UnityEngine
 			return null;
 		}
 
+		// As in Unity, Start runs before the input of the frame is handled.
 		public static bool Click(string nameOrPath)
 		{
+			StartPending(ActiveObjects().SelectMany(o => o.components).ToList());
 			GameObject go = Find(nameOrPath);
 			UI.Button b = go == null ? null : go.GetComponent<UI.Button>();
 			if (b == null || !b.enabled || !b.interactable) { Print("[click] " + nameOrPath + ": no active button"); return false; }
@@ -319,7 +323,6 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Engine.Print("[url] " + url); }
 		public static void CaptureScreenshot(string filename)
 		{
-			File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new Texture2D(Screen.width, Screen.height).EncodeToPNG());
 			Engine.Print("[screenshot] " + filename + " " + Screen.width + "x" + Screen.height);
 		}
 	}
@@ -375,8 +378,6 @@ namespace UnityEngine
 	public class WWW : YieldInstruction
 	{
 		public string url, error = "no network (stand-in)", text = "";
-		public byte[] bytes = new byte[0];
-		public bool isDone = true;
 		public WWW(string url, byte[] postData, Hashtable headers) { this.url = url; Engine.Print("[www] POST " + url + " " + (postData ?? new byte[0]).Length + " bytes"); }
 	}
 }

@@ -82,11 +82,13 @@ namespace UnityEngine.UI
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
 		[SerializeField] float m_Value;
+		// As in Unity, kept between minValue and maxValue: 0 and 1, since the game sets no others.
 		public float value
 		{
 			get { return m_Value; }
 			set
 			{
+				value = Mathf.Clamp01(value);
 				if (value == m_Value) return;
 				m_Value = value;
 				if (!Engine.building) onValueChanged.Invoke(value);
@@ -96,9 +98,6 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : MonoBehaviour
 	{
-		[Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
-		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-		[SerializeField] float m_H;
-		public float horizontalNormalizedPosition { get { return m_H; } set { m_H = value; if (!Engine.building) onValueChanged.Invoke(new Vector2(m_H, 0)); } }
+		public float horizontalNormalizedPosition;
 	}
 }
