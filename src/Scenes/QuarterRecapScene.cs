@@ -79,7 +79,7 @@ public static class QuarterRecapScene
 		roster.scrollRect = list.gameObject.AddComponent<ScrollRect>();
 		roster.uiBehind.Add(quarter.gameObject.AddComponent<GraphicIgnoreRaycast>());
 		roster.uiBehind.Add(half.gameObject.AddComponent<GraphicIgnoreRaycast>());
-		roster.playerRosterPrefab = RosterPrefab();
+		roster.playerRosterPrefab = PlayerCard("PlayerRoster");
 		Click("HideRoster", subs.transform, screen.HidePlayerRoster, roster.EnableRaycast, roster.CleanPlayerRoster);
 		subs.SetActive(false);
 
@@ -104,21 +104,5 @@ public static class QuarterRecapScene
 			panel.triggered = trigger => { foreach (Button b in buttons) b.enabled = trigger == "startShow"; };
 			panel.triggered(null);
 		}
-	}
-
-	/// <summary>
-	/// One card of the picker: portrait, lock overlay and the player's details.
-	/// </summary>
-	static GameObject RosterPrefab ()
-	{
-		GameObject card = new GameObject("PlayerRoster");
-		Transform t = card.transform;
-		PlayerRoster pr = card.AddComponent<PlayerRoster>();
-		pr.portrait = Picture("Portrait", t).gameObject;
-		pr.lockObject = Label("Lock", t, "LOCKED").gameObject;
-		pr.lockObject.SetActive(false);
-		Details(card);
-		Click(null, t, pr.Clicked);
-		return Engine.Prefab(card);
 	}
 }

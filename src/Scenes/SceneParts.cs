@@ -51,4 +51,20 @@ public static class SceneParts
 		d.steal = Label("Steal", t); d.block = Label("Block", t); d.clutch = Label("Clutch", t);
 		return d;
 	}
+
+	/// <summary>
+	/// The prefab of a player picker's card: portrait, lock overlay and the player's details; a tap picks him.
+	/// </summary>
+	public static GameObject PlayerCard (string name)
+	{
+		GameObject card = new GameObject(name);
+		Transform t = card.transform;
+		PlayerRoster pr = card.AddComponent<PlayerRoster>();
+		pr.portrait = Picture("Portrait", t).gameObject;
+		pr.lockObject = Label("Lock", t, "LOCKED").gameObject;
+		pr.lockObject.SetActive(false);
+		Details(card);
+		Click(null, t, pr.Clicked);
+		return Engine.Prefab(card);
+	}
 }

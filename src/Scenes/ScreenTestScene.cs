@@ -70,15 +70,7 @@ public static class ScreenTestScene
 		roster.scrollRect = picker.AddComponent<ScrollRect>();
 		roster.uiBehind.Add(behind);
 		Click("ClosePicker", picker.transform, roster.EnableRaycast, roster.CleanPlayerRoster, versus.hidePlayerSelectionCanvas);
-		GameObject card = Make("PlayerCard", null, true);
-		PlayerRoster cardRoster = card.AddComponent<PlayerRoster>();
-		Details(card);
-		cardRoster.portrait = Make("Portrait", card.transform, true);
-		cardRoster.portrait.AddComponent<Image>();
-		cardRoster.lockObject = Label("Locked", card.transform, "LOCKED").gameObject;
-		cardRoster.lockObject.SetActive(false);
-		card.AddComponent<Button>().onClick.AddListener(cardRoster.Clicked);
-		roster.playerRosterPrefab = Engine.Prefab(card);
+		roster.playerRosterPrefab = PlayerCard("PlayerCard");
 
 		GameObject item = Make("TeamRosterItem", null, true);
 		item.AddComponent<Image>();
