@@ -124,6 +124,17 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void TheTouchButtonsShowOffenceFacesAtTipOffAndDefenceFacesWithoutTheBall ()
+	{
+		Load();
+		System.Func<string> face = () => Engine.Find("Action1").GetComponent<TouchButtonControl>().button.IdleSprite.name;
+		Assert.Equal("shoot1", face());
+		Play(0, "MatchUp1");
+		Engine.Step();
+		Assert.Equal("block1", face());
+	}
+
+	[Fact]
 	public void TheUserStealsAndTheHandlerIsKnockedBack ()
 	{
 		Load();

@@ -79,6 +79,9 @@ public static class Test101Scene
 		v.shoot2Sprite = face("shoot2"); v.evade2Sprite = face("evade2"); v.pass2Sprite = face("pass2");
 		v.block1Sprite = face("block1"); v.steal1Sprite = face("steal1"); v.switch1Sprite = face("switch1");
 		v.block2Sprite = face("block2"); v.steal2Sprite = face("steal2"); v.switch2Sprite = face("switch2");
+		// VirtualControl starts on offence and changes faces only on a change of side: the buttons start with the offence faces.
+		v.button1.button.IdleSprite = v.shoot1Sprite; v.button2.button.IdleSprite = v.evade1Sprite; v.button3.button.IdleSprite = v.pass1Sprite;
+		v.button1.button.BusySprite = v.shoot2Sprite; v.button2.button.BusySprite = v.evade2Sprite; v.button3.button.BusySprite = v.pass2Sprite;
 
 		SettingsPanelScene.Build(ui, gm);
 		MatchLookScene.Build(gm);
