@@ -135,10 +135,7 @@ public class BallController : MonoBehaviour {
 			}
 		} else if (nextLob > 0.1f) {
 			Vector3 drift = (targetPosition - originalPosition).FloorPosition() * 0.5f;
-			Vector3 to = targetPosition + drift;
-			to.x = Mathf.Clamp(to.x, -BSGameplaySettings.COURT_BOUNDS_X, BSGameplaySettings.COURT_BOUNDS_X);
-			to.z = Mathf.Clamp(to.z, -PlayerController.courtBoundsZ, PlayerController.courtBoundsZ);
-			Fly(to, nextLob * 0.5f, nextLob, nextLob * 0.5f);
+			Fly(PlayerController.OnCourt(targetPosition + drift), nextLob * 0.5f, nextLob, nextLob * 0.5f);
 		}
 	}
 

@@ -176,10 +176,7 @@ public class PlayerController : MonoBehaviour {
 		Vector3 toOpponent = opponent.floorPosition - floorPosition;
 		if (toOpponent.magnitude < 0.8f && Vector3.Dot(step, toOpponent) > 0)
 			step *= rating.GetPushStrength(opponent);
-		Vector3 next = position + step;
-		next.x = Mathf.Clamp(next.x, -BSGameplaySettings.COURT_BOUNDS_X, BSGameplaySettings.COURT_BOUNDS_X);
-		next.z = Mathf.Clamp(next.z, -courtBoundsZ, courtBoundsZ);
-		thisTransform.position = next;
+		thisTransform.position = OnCourt(position + step);
 		if (direction != Vector3.zero)
 			thisTransform.rotation = Quaternion.LookRotation(direction);
 		animatorController.isRunning = direction != Vector3.zero;
@@ -191,9 +188,7 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	public bool MoveTo(Vector3 target)
 	{
-		target.x = Mathf.Clamp(target.x, -BSGameplaySettings.COURT_BOUNDS_X, BSGameplaySettings.COURT_BOUNDS_X);
-		target.z = Mathf.Clamp(target.z, -courtBoundsZ, courtBoundsZ);
-		Vector3 offset = (target - position).FloorPosition();
+		Vector3 offset = (OnCourt(target) - position).FloorPosition();
 		float stepLength = rating.GetMoveSpeed() * Time.deltaTime;
 		if (offset.magnitude <= 0.1f) {
 			Move(Vector3.zero);
@@ -201,6 +196,16 @@ public class PlayerController : MonoBehaviour {
 		}
 		Move(offset / offset.magnitude * Mathf.Min(1, offset.magnitude / stepLength));
 		return false;
+	}
+
+	/// <summary>
+	/// The point kept within the court's bounds.
+	/// </summary>
+	public static Vector3 OnCourt(Vector3 point)
+	{
+		point.x = Mathf.Clamp(point.x, -BSGameplaySettings.COURT_BOUNDS_X, BSGameplaySettings.COURT_BOUNDS_X);
+		point.z = Mathf.Clamp(point.z, -courtBoundsZ, courtBoundsZ);
+		return point;
 	}
 
 	public void Face(Vector3 target)
