@@ -12,7 +12,7 @@ public class CacheFloat
 
 	public CacheFloat( System.Func<float> _formula )
 	{
-		time = Time.time;
+		time = float.NegativeInfinity;
 		value = 0;
 		formula = _formula;
 	}

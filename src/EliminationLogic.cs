@@ -160,12 +160,12 @@ public class EliminationLogic : MonoBehaviour
         }
 
         // Fisher-Yates shuffle; Random.Range with ints excludes the upper bound, so j is in
-        // 0..Count-1.
+        // 0..i.
         int i = teamRoundRobin.Count;
         while (i > 1)
         {
             i--;
-            int j = UnityEngine.Random.Range(0, teamRoundRobin.Count);
+            int j = UnityEngine.Random.Range(0, i + 1);
             EliminationTeam tValue = teamRoundRobin[j];
             teamRoundRobin[j] = teamRoundRobin[i];
             teamRoundRobin[i] = tValue;

@@ -37,6 +37,9 @@ public class PlayOffSimulator : MonoBehaviour
         logic.InitializeTeams(StartingSemiFinals, StartingFinals);
         myTeam = logic.myTeam;
         UpdateQuarterTexts();
+        // A resumed semi or final takes the opponent from that round's bracket.
+        if (logic.currentRound != PlayOffRound.Quarter) UpdateSemiTexts();
+        if (logic.currentRound == PlayOffRound.Finals) UpdateFinalText();
         UpdateTeamText();
         GenerateScoresForMeandEnemy();
     }
@@ -190,6 +193,7 @@ public class PlayOffSimulator : MonoBehaviour
             default:
                 break;
         }
+        UpdateTeamText();
 
         GenerateScoresForMeandEnemy();
     }

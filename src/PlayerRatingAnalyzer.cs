@@ -132,8 +132,9 @@ public class PlayerRatingAnalyzer  {
 		{
 			float distance = player.GetDistanceFromBallOwner();
 			
-			// Facing is 1 when the two players face each other and 0 when they face the same way.
-			float facingAngle = (-Vector3.Dot(player.thisTransform.forward, player.ball.ownerPlayer.thisTransform.forward) + 1) * .5f;
+			// Facing is 1 when the two players face each other and 0 when they face the same way or
+			// nobody holds the ball.
+			float facingAngle = player.ball.ownerPlayer == null ? 0 : (-Vector3.Dot(player.thisTransform.forward, player.ball.ownerPlayer.thisTransform.forward) + 1) * .5f;
 			
 			float _block = block.GetValue();
 			

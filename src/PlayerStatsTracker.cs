@@ -80,7 +80,7 @@ public class PlayerStatsTracker {
 	
 	public float dribbleEfficiency{
 		get{
-			return fieldGoalPercentage;
+			return dribbleSuccess + dribbleFailed > 0 ? (float)dribbleSuccess / (float)(dribbleSuccess + dribbleFailed) : 0;
 		}
 	}
 	

@@ -49,7 +49,7 @@ public class RandomPlayer : MonoBehaviour
             }
         }
 
-        if(!randomPlayer.isStarter)
+        if(randomPlayer == null || !randomPlayer.isStarter)
         {
             GenerateRandomplayerPortrait();
             return;

@@ -76,8 +76,8 @@ public class ScreenshotUpload : MonoBehaviour {
 		form.AddBinaryData("image", boundary);
 		
 		string url = "https://api.imgur.com/3/upload";
-		// Passing data and headers makes this a POST with the bytes as the body.
-		WWW www = new WWW(url,boundary,headers);
+		// Passing data and headers makes this a POST with the form as the body.
+		WWW www = new WWW(url,form.data,headers);
 		
 		yield return www;
 		// Cleared whether the request failed or not.
@@ -89,7 +89,7 @@ public class ScreenshotUpload : MonoBehaviour {
 		} 
 		else
 		{	
-			Hashtable hash = JsonConvert.DeserializeObject(www.text) as Hashtable;
+			Hashtable hash = JsonConvert.DeserializeObject<Hashtable>(www.text);
 			BSDebugger.Log("possibleuploaded");
 		}
 	}

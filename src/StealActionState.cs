@@ -55,9 +55,6 @@ public class StealActionState : FSMState {
 					float distance = Vector3.Distance( player.ball.ownerPlayer.thisTransform.position.FloorPosition(), player.thisTransform.position.FloorPosition() );
 					if( distance < stealRange )
 					{
-						// This counter was already raised on entering, so an in-range attempt
-						// counts twice.
-						player.statsTracker.stealAttempt ++;
 						// A roll of 1 or more succeeds; anything lower counts as a successful
 						// dribble for the handler.
 						if( player.rating.StealSuccess() >= 1 )

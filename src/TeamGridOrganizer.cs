@@ -32,7 +32,6 @@ public class TeamGridOrganizer : MonoBehaviour {
 				tsb.team = team;
 				tsb.teamName.text = team.ToString();
 			}
-			Instantiate(buttonPrefab);
 		}
 	}
 

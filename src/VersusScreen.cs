@@ -62,13 +62,13 @@ public class VersusScreen : MonoBehaviour
         List<BasketballTeam> teams = teamConfig.teams;
 
 
-        int teamIndex = UnityEngine.Random.Range(0, teamCount - 1);
+        int teamIndex = UnityEngine.Random.Range(0, teamCount);
         team1.RandomTeam(teams[teamIndex].TeamID);
 
         // Rerolls until the second index differs from the first, so both sides never show the same
         // team.
-        int teamIndex2 = UnityEngine.Random.Range(0, teamCount - 1);
-        while (teamIndex == teamIndex2) teamIndex2 = UnityEngine.Random.Range(0, teamCount - 1);
+        int teamIndex2 = UnityEngine.Random.Range(0, teamCount);
+        while (teamIndex == teamIndex2) teamIndex2 = UnityEngine.Random.Range(0, teamCount);
 
         team2.RandomTeam(teams[teamIndex2].TeamID);
 

@@ -91,6 +91,7 @@ public class CampaignTests
 		Assert.Null(Engine.Find("EliminationScreen"));
 		Playoffs playoffs = PlayOffsToTheEnd();
 		Assert.StartsWith("[4] Kia [WIN]", Text("Final1"));
+		Assert.Equal(playoffs.finalBracket[0].teamB.ToString(), Text("Opponent"));
 		Assert.Equal(DataStatus.completed, playoffs.status);
 		Assert.Equal(11, CampaignManager.instance.GetEliminationInfo().elimTeams.First(t => t.team == Teams.Kia).matchUps.Count(m => m.myScore == 90));
 	}
@@ -171,7 +172,11 @@ public class CampaignTests
 	{
 		Restart();
 		Open("Save2");
-		Assert.NotNull(Engine.Find("TeamScreen"));
+		// The inspector's rebuild makes one button a team and nothing else.
+		Engine.Find("TeamScreen").GetComponent<TeamGridOrganizer>().CreateTeamButtons = true;
+		Engine.Step();
+		Assert.Equal(System.Enum.GetValues(typeof(Teams)).Length, Engine.Find("TeamScreen").transform.childCount);
+		Assert.Null(Engine.Find("TeamButton(Clone)"));
 		Engine.Click("Alaska");
 		Assert.Equal(CampaignScreenResult.Conference, CampaignManager.instance.LoadCampaign("save2"));
 
@@ -189,6 +194,10 @@ public class CampaignTests
 		Restart();
 		Open("Save1");
 		Assert.StartsWith("[1] Kia", Text("Quarter1"));
+		while (CampaignManager.instance.GetPlayoffsInfo().currentRound == PlayOffRound.Quarter) Play("PlayGame", 90, 50);
+		Restart();
+		Open("Save1");
+		Assert.Equal(CampaignManager.instance.GetPlayoffsInfo().semiBracket[0].teamB.ToString(), Text("Opponent"));
 		PlayOffsToTheEnd();
 		Restart();
 		Open("Save1");

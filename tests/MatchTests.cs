@@ -173,6 +173,7 @@ public class MatchTests
 		Assert.Equal(BallController.StatusID.LooseBall, ball.currentStatusID);
 		Assert.Equal(1, user.statsTracker.blockSuccess);
 		Assert.Equal(0, shooter.statsTracker.twoPointsAttempt);
+		Assert.False(user.rating.isBlockSuccess());
 		P(other).enabled = false;
 		Until(() => ball.ownerPlayer != null);
 		Assert.Equal(P(taker), ball.ownerPlayer);

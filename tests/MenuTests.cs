@@ -72,6 +72,13 @@ public class MenuTests
 		Assert.Equal(Selection.Team2.TeamID, Selection.Team2Player2.team);
 		Assert.Equal(Selection.Team1Player2.firstName + " " + Selection.Team1Player2.lastName, Text("Team1Player2/Name"));
 		Assert.Equal(Selection.Team2Player1.steal.ToString(), Text("Team2Player1/Steal"));
+		// Every team of the list can be drawn, the last one too.
+		HashSet<Teams> drawn = new HashSet<Teams>();
+		for (int i = 0; i < 60; i++) {
+			Engine.Find("Screens").GetComponent<VersusScreen>().ShowVersusScreen();
+			drawn.Add(Selection.Team1.TeamID);
+		}
+		Assert.Equal(12, drawn.Count);
 
 		BasketballTeam old = Selection.Team1;
 		Assert.True(Engine.Click("Team1Logo"));
@@ -134,6 +141,7 @@ public class MenuTests
 		Assert.Equal(new[] { "Jomar Liwanag", "Elmer Bituin" }, cards.Select(c => c.GetComponent<QUAVITIAPlayerDetails>().name.text));
 		Assert.False(cards[0].lockObject.activeSelf);
 		Assert.True(cards[1].lockObject.activeSelf);
+		Assert.Equal("3", cards[0].GetComponent<QUAVITIAPlayerDetails>().steal.text);
 		Assert.False(Engine.Click("Continue"));
 		Assert.False(Engine.Click("Team1Player2"));
 
