@@ -172,6 +172,7 @@ public class CampaignTests
 	{
 		Restart();
 		Open("Save2");
+		Assert.NotNull(Engine.Find("TeamScreen"));
 		// The inspector's rebuild makes one button a team and nothing else.
 		Engine.Find("TeamScreen").GetComponent<TeamGridOrganizer>().CreateTeamButtons = true;
 		Engine.Step();

@@ -74,8 +74,9 @@ public class MenuTests
 		Assert.Equal(Selection.Team2Player1.steal.ToString(), Text("Team2Player1/Steal"));
 		// Every team of the list can be drawn, the last one too.
 		HashSet<Teams> drawn = new HashSet<Teams>();
+		VersusScreen versus = Engine.Find("Screens").GetComponent<VersusScreen>();
 		for (int i = 0; i < 60; i++) {
-			Engine.Find("Screens").GetComponent<VersusScreen>().ShowVersusScreen();
+			versus.ShowVersusScreen();
 			drawn.Add(Selection.Team1.TeamID);
 		}
 		Assert.Equal(12, drawn.Count);
