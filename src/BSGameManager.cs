@@ -280,7 +280,7 @@ public class BSGameManager : MonoBehaviour {
 		
 		if (isNewGame) {
 			AnalyticsManager.instance.SingleTeamSelect(team1, team2);
-			AnalyticsManager.instance.TeamSelect(t1p1Stats.formatedName,t1p2Stats.formatedName,t2p1Stats.formatedName,t2p2Stats.formatedName);
+			AnalyticsManager.instance.TeamSelect(t1p1Stats.formattedName,t1p2Stats.formattedName,t2p1Stats.formattedName,t2p2Stats.formattedName);
 		}
 		
 		courtFloor.renderer.material.mainTexture = Resources.Load<Texture2D>(adsConfig.courtMainTex);
@@ -537,7 +537,7 @@ public class BSGameManager : MonoBehaviour {
 		controller.rightHandTransform = controller.transform.GetComponentInChildren<GameObjectHolder>().RightHandBall;
 		controller.leftHandTransform = controller.transform.GetComponentInChildren<GameObjectHolder>().LeftHandBall;
 		controller.ball = ball;
-		controller.mainActionStatedID = actionStateID;
+		controller.mainActionStateID = actionStateID;
 		controller.courtBasketID = teamID;
 		controller.teammatePlayer = teammate;
 		controller.originalMatchup = matchup;
@@ -787,24 +787,24 @@ public class BSGameManager : MonoBehaviour {
 		quarter++;
 		isPlay = false;
 		BSDebugger.Log("END OF QUARTER");
-	    StartCoroutine (ShowQuaterWindow ());
+	    StartCoroutine (ShowQuarterWindow ());
 		InControl.SetActive(false);
 		Pause (true);
 	}
 
 
-	private IEnumerator ShowQuaterWindow () {
+	private IEnumerator ShowQuarterWindow () {
 		yield return(new WaitForSeconds(1));
 		BSDebugger.Log("END QUARTER!!!!!!");
 		// A winner is only shown past the fourth quarter and only when scores differ; a tie falls
 		// through to the quarter screen, and the quarter counter, already above 4, starts
 		// overtime.
 		if (quarter > 4 && teamAStats.GetOverallScore () > teamBStats.GetOverallScore ()) {
-			BSSoundManager.instance.PlayWInner (team1);
+			BSSoundManager.instance.PlayWinner (team1);
 			endGameDisplay.ShowWinner(teamConfig.GetTeam (team1).logoLocation);
 		}
 		else if (quarter > 4 && teamBStats.GetOverallScore () > teamAStats.GetOverallScore ()) {
-			BSSoundManager.instance.PlayWInner (team2);
+			BSSoundManager.instance.PlayWinner (team2);
 			endGameDisplay.ShowWinner(teamConfig.GetTeam (team2).logoLocation);
 		}
 		else{
@@ -840,10 +840,10 @@ public class BSGameManager : MonoBehaviour {
 		t1p2Controller.ClearActionQueue();
 		t2p1Controller.ClearActionQueue();
 		t2p2Controller.ClearActionQueue();
-		t1p1Controller.ChangeActionState (t1p1Controller.mainActionStatedID);
-		t1p2Controller.ChangeActionState (t1p2Controller.mainActionStatedID);
-		t2p1Controller.ChangeActionState (t2p1Controller.mainActionStatedID);
-		t2p2Controller.ChangeActionState (t2p2Controller.mainActionStatedID);
+		t1p1Controller.ChangeActionState (t1p1Controller.mainActionStateID);
+		t1p2Controller.ChangeActionState (t1p2Controller.mainActionStateID);
+		t2p1Controller.ChangeActionState (t2p1Controller.mainActionStateID);
+		t2p2Controller.ChangeActionState (t2p2Controller.mainActionStateID);
 		// Assumes the inbound has already given the ball an owner by the time the 2 s wait ends; a
 		// null owner throws here.
 		ball.ownerPlayer.ChangeActionState(PlayerController.ActionStateID.Pass);
@@ -896,10 +896,10 @@ public class BSGameManager : MonoBehaviour {
 			isStarted = true;
 			playersReadyCount = 0;
 			TimeOn();
-			t1p1Controller.ChangeActionState (t1p1Controller.mainActionStatedID);
-			t1p2Controller.ChangeActionState (t1p2Controller.mainActionStatedID);
-			t2p1Controller.ChangeActionState (t2p1Controller.mainActionStatedID);
-			t2p2Controller.ChangeActionState (t2p2Controller.mainActionStatedID);
+			t1p1Controller.ChangeActionState (t1p1Controller.mainActionStateID);
+			t1p2Controller.ChangeActionState (t1p2Controller.mainActionStateID);
+			t2p1Controller.ChangeActionState (t2p1Controller.mainActionStateID);
+			t2p2Controller.ChangeActionState (t2p2Controller.mainActionStateID);
 			// Requires ball.ownerPlayer to be set by the inbound state before the fourth ready
 			// call.
 			ball.ownerPlayer.ChangeActionState(PlayerController.ActionStateID.Pass);

@@ -40,7 +40,7 @@ public class BSSoundManager {
 	/// <summary>
 	/// Each team's winner call is its own sound group, e.g. "winner_Ginebra".
 	/// </summary>
-	public void PlayWInner (Teams team) {
+	public void PlayWinner (Teams team) {
 		MasterAudio.PlaySound("winner_" + team);
 	}
 }

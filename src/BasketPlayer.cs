@@ -51,7 +51,7 @@ public class BasketPlayer {
 	/// <summary>
 	/// Example: "Sam" "Lee" gives "S. Lee". An empty firstName throws.
 	/// </summary>
-	public string formatedName {
+	public string formattedName {
 		get {
 			return string.Format("{0}. {1}", firstName[0], lastName);
 		}

@@ -287,7 +287,7 @@ public class CampaignManager : MonoBehaviour
     {
         // Builds a shuffled team list; its order fixes the pairings for every round.
         List<EliminationTeam> elimTeams = EliminationLogic.CreateRoundRobin();
-        List<RoundBracket> quaterBrackets = new List<RoundBracket>();
+        List<RoundBracket> quarterBrackets = new List<RoundBracket>();
         List<RoundBracket> semiBrackets = new List<RoundBracket>();
         List<RoundBracket> finalBrackets = new List<RoundBracket>();
 
@@ -304,7 +304,7 @@ public class CampaignManager : MonoBehaviour
         confData.playoffs = new Playoffs(this.currentTeamData.teamID);
         confData.playoffs.status = DataStatus.ongoing;
         confData.playoffs.currentRoundNumber = 1;
-        confData.playoffs.quarterBracket = quaterBrackets;
+        confData.playoffs.quarterBracket = quarterBrackets;
         confData.playoffs.semiBracket = semiBrackets;
         confData.playoffs.finalBracket = finalBrackets;
         confData.playoffs.currentRound = PlayOffRound.Quarter;

@@ -75,7 +75,7 @@ public class EliminationLogic : MonoBehaviour
 
     
     List<CurrentBattle> _currentMatchup;
-    List<CurrentBattle> _matcupResults; 
+    List<CurrentBattle> _matchupResults; 
 
     [SerializeField]
     private Teams _myTeam;
@@ -87,7 +87,7 @@ public class EliminationLogic : MonoBehaviour
     void Awake()
     {
         
-        _matcupResults = new List<CurrentBattle>();
+        _matchupResults = new List<CurrentBattle>();
         _currentMatchup = new List<CurrentBattle>();
 
         elimTeams = new List<EliminationTeam>();
@@ -102,7 +102,7 @@ public class EliminationLogic : MonoBehaviour
 
     public List<CurrentBattle> MatchUpResults()
     {
-        return _matcupResults;
+        return _matchupResults;
     }
 
 
@@ -269,7 +269,7 @@ public class EliminationLogic : MonoBehaviour
     {
         // Results are cleared here, so this must run before SimulateOtherBattles appends the other
         // games.
-        _matcupResults.Clear();
+        _matchupResults.Clear();
 
         EliminationTeam myTeam = GetEliminationTeam(this._myTeam);
         EliminationTeam enemyTeam = GetEliminationTeam(enemy);
@@ -296,7 +296,7 @@ public class EliminationLogic : MonoBehaviour
         cc.teamB = enemy;
         cc.teamBScore = scoreB;
 
-        _matcupResults.Add(cc);
+        _matchupResults.Add(cc);
 
         if (willSimulateOthers)
         {
@@ -361,7 +361,7 @@ public class EliminationLogic : MonoBehaviour
         cc.teamB = teamB.team;
         cc.teamBScore = scoreB;
 
-        _matcupResults.Add(cc);
+        _matchupResults.Add(cc);
 
     }
 

@@ -9,7 +9,7 @@ using UnityEngine;
 public class PlayOffsLogic : MonoBehaviour {
 	public const int MAX_QUARTER_WINS = 2;
 	public const int MAX_SEMI_WINS = 3;
-	public const int Max_FINAL_WINS = 4;
+	public const int MAX_FINAL_WINS = 4;
 	public Teams myTeam;
 	public List<RoundBracket> quarterBracket;
 	public List<RoundBracket> semiBracket;
@@ -237,7 +237,7 @@ public class PlayOffsLogic : MonoBehaviour {
 		switch (currentRound) {
 			case PlayOffRound.Quarter: return MAX_QUARTER_WINS;
 			case PlayOffRound.Semi: return MAX_SEMI_WINS;
-			case PlayOffRound.Finals: return Max_FINAL_WINS;
+			case PlayOffRound.Finals: return MAX_FINAL_WINS;
 		}
 		return 0;
 	}
@@ -249,7 +249,7 @@ public class PlayOffsLogic : MonoBehaviour {
 		switch (currentRound) {
 			case PlayOffRound.Quarter: return MAX_QUARTER_WINS + MAX_QUARTER_WINS - 1;
 			case PlayOffRound.Semi: return MAX_SEMI_WINS + MAX_SEMI_WINS - 1;
-			case PlayOffRound.Finals: return Max_FINAL_WINS + Max_FINAL_WINS - 1;
+			case PlayOffRound.Finals: return MAX_FINAL_WINS + MAX_FINAL_WINS - 1;
 		}
 		return 0;
 	}

@@ -48,7 +48,7 @@ public class PlayerController : MonoBehaviour {
 	public PlayerController teammatePlayer;
 	public PlayerController originalMatchup;
 	public PlayerController matchupPlayer;
-	public ActionStateID mainActionStatedID;
+	public ActionStateID mainActionStateID;
 	public System.Action<PlayerController> onReadyTriggered;
 
 	public PlayerRatingAnalyzer rating;
@@ -95,12 +95,12 @@ public class PlayerController : MonoBehaviour {
 	public void Initialize()
 	{
 		matchupPlayer = originalMatchup;
-		ChangeActionState(mainActionStatedID);
+		ChangeActionState(mainActionStateID);
 	}
 
 	void Update()
 	{
-		if (actionQueue.Count > 0 && fsmAction.CurrentStateID == (int)mainActionStatedID)
+		if (actionQueue.Count > 0 && fsmAction.CurrentStateID == (int)mainActionStateID)
 			EndAction();
 		animatorController.hasBall = animatorController.isBallHandle = ball.ownerPlayer == this;
 		fsmAction.CurrentState.Act(Time.deltaTime);
@@ -112,11 +112,11 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	public void SetupControl(bool isControlled, bool showIndicator, bool changeState)
 	{
-		mainActionStatedID = isControlled ? ActionStateID.Control : ActionStateID.AutoControl;
+		mainActionStateID = isControlled ? ActionStateID.Control : ActionStateID.AutoControl;
 		if (showIndicator)
 			playerIndicator.ShowUserIndicator(isControlled);
 		if (changeState)
-			ChangeActionState(mainActionStatedID);
+			ChangeActionState(mainActionStateID);
 	}
 
 	/// <summary>
@@ -145,7 +145,7 @@ public class PlayerController : MonoBehaviour {
 
 	public void EndAction()
 	{
-		ActionStateID next = mainActionStatedID;
+		ActionStateID next = mainActionStateID;
 		if (actionQueue.Count > 0) {
 			next = actionQueue[0];
 			actionQueue.RemoveAt(0);

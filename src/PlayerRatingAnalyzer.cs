@@ -222,7 +222,7 @@ public class PlayerRatingAnalyzer  {
 			
 		// The opponent can only intercept while still in its main action state, and only when its
 		// angle threat beats the threshold and the random roll passes.
-		if( opponent.fsmAction.CurrentStateID == (int)opponent.mainActionStatedID && matchupThreat > totalProbToSteal
+		if( opponent.fsmAction.CurrentStateID == (int)opponent.mainActionStateID && matchupThreat > totalProbToSteal
 		   && Random.value > oppStealProbability)
 		{
 		
@@ -244,7 +244,7 @@ public class PlayerRatingAnalyzer  {
 			
 
 			BSDebugger.Log("2? " + matchupThreat + " " + totalProbToSteal);
-			if( opponent.fsmAction.CurrentStateID == (int)opponent.mainActionStatedID && matchupThreat > totalProbToSteal
+			if( opponent.fsmAction.CurrentStateID == (int)opponent.mainActionStateID && matchupThreat > totalProbToSteal
 				&& Random.value > oppStealProbability)
 			{
 				isInterceptable = true;

@@ -52,7 +52,7 @@ public class PlayerRoster : MonoBehaviour
             details.threePt.text= player.threePoints.ToString();
             details.dunk.text   = player.dunk.ToString();
             details.pass.text   = player.pass.ToString();
-            details.drible.text = player.dribble.ToString();
+            details.dribble.text = player.dribble.ToString();
             details.steal.text  = player.steal.ToString();
             details.block.text  = player.block.ToString();
             details.clutch.text = player.jerseyNumber.ToString();
@@ -64,7 +64,7 @@ public class PlayerRoster : MonoBehaviour
             details.threePt.text= "-";
             details.dunk.text   = "-";
             details.pass.text   = "-";
-            details.drible.text = "-";
+            details.dribble.text = "-";
             details.steal.text  = "-";
             details.block.text  = "-";
             details.clutch.text = "-";

@@ -221,7 +221,7 @@ public class PlayerTendencyAnalyzer  {
 	/// </summary>
 	private bool IsUser()
 	{
-		return player.courtBasketID == 1 && player.mainActionStatedID == PlayerController.ActionStateID.Control;
+		return player.courtBasketID == 1 && player.mainActionStateID == PlayerController.ActionStateID.Control;
 	}
 
 

@@ -11,7 +11,7 @@ public class QUAVITIAPlayerDetails : MonoBehaviour
 	public Text threePt;
 	public Text dunk;
 	public Text pass;
-	public Text drible;
+	public Text dribble;
 	public Text steal;
 	public Text block;
 	public Text clutch;

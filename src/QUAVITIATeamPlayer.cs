@@ -17,7 +17,7 @@ public class QUAVITIATeamPlayer : MonoBehaviour
     public QUAVITIATeamPlayer		    otherPortrait;
 
     public QUAVITIAPlayerDetails         details;
-    public PlayerRosterContoller    controller;
+    public PlayerRosterController    controller;
     public int                      teamPlayer;
 
     public void Awake()
@@ -135,7 +135,7 @@ public class QUAVITIATeamPlayer : MonoBehaviour
             details.threePt.text= currentPlayer.threePoints.ToString();
             details.dunk.text   = currentPlayer.dunk.ToString();
             details.pass.text   = currentPlayer.pass.ToString();
-            details.drible.text = currentPlayer.dribble.ToString();
+            details.dribble.text = currentPlayer.dribble.ToString();
             details.steal.text  = currentPlayer.steal.ToString();
             details.block.text  = currentPlayer.block.ToString();
             details.clutch.text = currentPlayer.jerseyNumber.ToString();
@@ -147,7 +147,7 @@ public class QUAVITIATeamPlayer : MonoBehaviour
             details.threePt.text= "-";
             details.dunk.text   = "-";
             details.pass.text   = "-";
-            details.drible.text = "-";
+            details.dribble.text = "-";
             details.steal.text  = "-";
             details.block.text  = "-";
             details.clutch.text = "-";
@@ -257,6 +257,6 @@ public class QUAVITIATeamPlayer : MonoBehaviour
     {
         Debug.Log( transform.parent.name );
         // Opens the player picker for this slot.
-        controller.IntantiatePlayerRosters(this);
+        controller.InstantiatePlayerRosters(this);
     }
 }

@@ -33,7 +33,7 @@ public class QuarterScreen : MonoBehaviour
 	public QUAVITIATeamPlayer player3;
 	public QUAVITIATeamPlayer player4;
 
-	public PlayerRosterContoller playerRosterController; 
+	public PlayerRosterController playerRosterController; 
 
 	private PlayerConfig playerConfig;
 	private TeamConfig teamConfig;
@@ -205,7 +205,7 @@ public class QuarterScreen : MonoBehaviour
 		PlayerStatsTracker mvp1 = teamA.GetMVP ();
 		BasketPlayer mvp1Player = playerConfig.GetPlayer (mvp1.GetID ());
 
-		halftimefinalrecap.homePlayerName.text = mvp1Player.formatedName;
+		halftimefinalrecap.homePlayerName.text = mvp1Player.formattedName;
 		halftimefinalrecap.homeMVP.sprite = Resources.Load <Sprite> (mvp1Player.portraitLocation); 
 		// fieldGoalPercentage is a 0–1 fraction, so 0.456 shows as "46%".
 		halftimefinalrecap.homeFGs.text = Mathf.RoundToInt(mvp1.fieldGoalPercentage * 100) + "%";
@@ -221,7 +221,7 @@ public class QuarterScreen : MonoBehaviour
 		PlayerStatsTracker mvp2 = teamB.GetMVP ();
 		BasketPlayer mvp2Player = playerConfig.GetPlayer (mvp2.GetID ());
 		
-		halftimefinalrecap.awayPlayerName.text = mvp2Player.formatedName;
+		halftimefinalrecap.awayPlayerName.text = mvp2Player.formattedName;
 		halftimefinalrecap.awayMVP.sprite = Resources.Load <Sprite> (mvp2Player.portraitLocation); 
 		halftimefinalrecap.awayFGs.text = Mathf.RoundToInt(mvp2.fieldGoalPercentage * 100) + "%";
 		halftimefinalrecap.away3pts.text = mvp2.threePointsScored + string.Empty;
@@ -242,11 +242,11 @@ public class QuarterScreen : MonoBehaviour
 	{
 		TeamPlayerSelectionManager singleton = TeamPlayerSelectionManager.Instance;
 
-		quarterRecap.homePlayer1Text.text = singleton.Team1Player1.formatedName;
-		quarterRecap.homePlayer2Text.text = singleton.Team1Player2.formatedName;
+		quarterRecap.homePlayer1Text.text = singleton.Team1Player1.formattedName;
+		quarterRecap.homePlayer2Text.text = singleton.Team1Player2.formattedName;
 		
-		quarterRecap.awayPlayer1Text.text = singleton.Team2Player1.formatedName;
-		quarterRecap.awayPlayer2Text.text = singleton.Team2Player2.formatedName;
+		quarterRecap.awayPlayer1Text.text = singleton.Team2Player1.formattedName;
+		quarterRecap.awayPlayer2Text.text = singleton.Team2Player2.formattedName;
 		
 	}
 

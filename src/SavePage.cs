@@ -15,7 +15,7 @@ public class SavePage : MonoBehaviour {
 		ContinueNextScreen(campaignManager.LoadCampaign("save1"));
 	}
 
-	public void UseSave2 () {
+	public void UserSave2 () {
 		ContinueNextScreen(campaignManager.LoadCampaign("save2"));
 	}
 

@@ -37,7 +37,7 @@ public class ScoreboardDisplay : MonoBehaviour
 	int currentGameClock;
 	int currentShotClock;
 
-	public void ShotClockedEnabled(bool val)
+	public void ShotClockEnabled(bool val)
 	{
 		foreach (Text shotClockLabel in shotClockLabels)
 		{

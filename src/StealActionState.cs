@@ -83,7 +83,7 @@ public class StealActionState : FSMState {
 			// action state.
 			position.y = 0;
 			player.thisTransform.position = position;
-			player.ChangeActionState(player.mainActionStatedID);
+			player.ChangeActionState(player.mainActionStateID);
 		}
 	}
 	

@@ -56,8 +56,8 @@ public class TeamRosterController : MonoBehaviour
     private void CenterCurrentlySelectedTeamInQueue(List<BasketballTeam> availableTeams, Teams team)
     {
         //determine where the team index is
-        int teamARraySize                   = availableTeams.Count;
-        int middle                          = teamARraySize / 2;
+        int teamArraySize                   = availableTeams.Count;
+        int middle                          = teamArraySize / 2;
 
         int leftIndexCenter                 = middle - 1; //if < leftIndexCenter then move left
         int rightIndexCenter                = middle + 1; //if > rightIndexCenter then move right
@@ -70,7 +70,7 @@ public class TeamRosterController : MonoBehaviour
             //move left
             if(currentIndex < leftIndexCenter)
             {
-                BasketballTeam endItem = availableTeams[teamARraySize - 1];
+                BasketballTeam endItem = availableTeams[teamArraySize - 1];
                 availableTeams.Remove(endItem);
                 availableTeams.Insert(0,endItem);
             }
@@ -82,7 +82,7 @@ public class TeamRosterController : MonoBehaviour
                 availableTeams.Remove(frontItem);
                 // After Remove the list is one shorter, so inserting at the original size minus
                 // one puts the front item at the end.
-                availableTeams.Insert(teamARraySize - 1,frontItem);
+                availableTeams.Insert(teamArraySize - 1,frontItem);
             }
 
             currentIndex = GetIndexByTeam(availableTeams,team);

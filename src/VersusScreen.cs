@@ -35,7 +35,7 @@ public class VersusScreen : MonoBehaviour
     public GameObject playerSelectionCanvas;
     public List<GraphicIgnoreRaycast> uiBehind = new List<GraphicIgnoreRaycast>();
 
-    public PlayerRosterContoller playerRosterController;
+    public PlayerRosterController playerRosterController;
 
     public QUAVITIATeamLogo team1;
     public QUAVITIATeamLogo team2;

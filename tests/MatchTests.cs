@@ -39,7 +39,7 @@ public class MatchTests
 	{
 		foreach (PlayerController p in Object.FindObjectsOfType<PlayerController>()) {
 			p.ClearActionQueue();
-			p.ChangeActionState(p.mainActionStatedID);
+			p.ChangeActionState(p.mainActionStateID);
 			p.enabled = names.Contains(p.name);
 		}
 		PlayerController holder = P(names[0]);
@@ -192,7 +192,7 @@ public class MatchTests
 		Play(6, holder, "Player1", "Teammate");
 		Press("Action3");
 		Engine.Step();
-		Assert.Equal(PlayerController.ActionStateID.AutoControl, P("Player1").mainActionStatedID);
+		Assert.Equal(PlayerController.ActionStateID.AutoControl, P("Player1").mainActionStateID);
 		Assert.Equal((int)PlayerController.ActionStateID.Control, P("Teammate").fsmAction.CurrentStateID);
 		Assert.Equal(P(holder), ball.ownerPlayer);
 	}

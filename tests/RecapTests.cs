@@ -71,7 +71,7 @@ public class RecapTests
 		Assert.Equal("11", Text("homeQ1"));
 		Assert.Equal("10", Text("homeQ2"));
 		Assert.Equal("0", Text("homeQ3"));
-		Assert.Equal(mvp.formatedName, Text("homePlayerName"));
+		Assert.Equal(mvp.formattedName, Text("homePlayerName"));
 		Assert.Equal("21", Text("homePTS"));
 		Assert.Equal("50%", Text("homeFGs"));
 		Assert.Equal("3", Text("homeAssist"));
@@ -121,7 +121,7 @@ public class RecapTests
 		BasketPlayer after = TeamPlayerSelectionManager.Instance.Team1Player1;
 		Assert.NotEqual(before.jerseyNumber, after.jerseyNumber);
 		Assert.Equal(after.firstName + " " + after.lastName, picked);
-		Assert.Equal(after.formatedName, Text("homePlayer1Text"));
+		Assert.Equal(after.formattedName, Text("homePlayer1Text"));
 		Assert.Null(Engine.Find("ChooseSubs"));
 		Assert.True(Engine.Click("QuarterPanel/Continue"));
 	}

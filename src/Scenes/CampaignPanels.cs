@@ -78,7 +78,7 @@ public static class CampaignPanels
 		page.eliminationScreen = elimination;
 		page.playoffScreen = playoff;
 		Click("Save1", page.transform, page.UserSave1);
-		Click("Save2", page.transform, page.UseSave2);
+		Click("Save2", page.transform, page.UserSave2);
 		Click("Save3", page.transform, page.UserSave3);
 		Click("DeleteSaves", page.transform, page.DeleteShit);
 		return page;

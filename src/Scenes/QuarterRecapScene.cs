@@ -74,7 +74,7 @@ public static class QuarterRecapScene
 		// Substitution picker; the panels behind it take no input while it lists players.
 		GameObject subs = screen.ChooseSubs = Make("ChooseSubs", root);
 		Transform list = Make("Roster", subs.transform).transform;
-		PlayerRosterContoller roster = screen.playerRosterController = list.gameObject.AddComponent<PlayerRosterContoller>();
+		PlayerRosterController roster = screen.playerRosterController = list.gameObject.AddComponent<PlayerRosterController>();
 		roster.playerRosterGameObject = subs;
 		roster.scrollRect = list.gameObject.AddComponent<ScrollRect>();
 		roster.uiBehind.Add(quarter.gameObject.AddComponent<GraphicIgnoreRaycast>());

@@ -47,7 +47,7 @@ public static class SceneParts
 		QUAVITIAPlayerDetails d = go.AddComponent<QUAVITIAPlayerDetails>();
 		Transform t = go.transform;
 		d.name = Label("Name", t); d.speed = Label("Speed", t); d.threePt = Label("ThreePt", t);
-		d.dunk = Label("Dunk", t); d.pass = Label("Pass", t); d.drible = Label("Dribble", t);
+		d.dunk = Label("Dunk", t); d.pass = Label("Pass", t); d.dribble = Label("Dribble", t);
 		d.steal = Label("Steal", t); d.block = Label("Block", t); d.clutch = Label("Clutch", t);
 		return d;
 	}

@@ -64,7 +64,7 @@ public static class ScreenTestScene
 		// The player picker: one card per player from the PlayerCard prefab.
 		GameObject picker = Make("PlayerSelection", root, false);
 		versus.playerSelectionCanvas = picker;
-		PlayerRosterContoller roster = picker.AddComponent<PlayerRosterContoller>();
+		PlayerRosterController roster = picker.AddComponent<PlayerRosterController>();
 		versus.playerRosterController = roster;
 		roster.playerRosterGameObject = picker;
 		roster.scrollRect = picker.AddComponent<ScrollRect>();
@@ -98,7 +98,7 @@ public static class ScreenTestScene
 	/// One side: its logo (tap: team picker), the picker with its buttons, and two portraits
 	/// (tap: player picker).
 	/// </summary>
-	static QUAVITIATeamLogo Side(int n, Transform parent, VersusScreen versus, PlayerRosterContoller roster, GameObject item)
+	static QUAVITIATeamLogo Side(int n, Transform parent, VersusScreen versus, PlayerRosterController roster, GameObject item)
 	{
 		GameObject go = Make("Team" + n + "Logo", parent, true);
 		go.AddComponent<Image>();
@@ -118,7 +118,7 @@ public static class ScreenTestScene
 		return logo;
 	}
 
-	static QUAVITIATeamPlayer Portrait(string name, Transform parent, int teamPlayer, VersusScreen versus, PlayerRosterContoller roster)
+	static QUAVITIATeamPlayer Portrait(string name, Transform parent, int teamPlayer, VersusScreen versus, PlayerRosterController roster)
 	{
 		GameObject go = Make(name, parent, true);
 		go.AddComponent<Image>();

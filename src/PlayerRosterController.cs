@@ -7,7 +7,7 @@ using System;
 /// Builds the player picker for one portrait slot: teammates not already picked, plus the team's
 /// locked players.
 /// </summary>
-public class PlayerRosterContoller : MonoBehaviour 
+public class PlayerRosterController : MonoBehaviour 
 {
 	public GameObject 					playerRosterPrefab;
 	public GameObject					playerRosterGameObject;
@@ -43,7 +43,7 @@ public class PlayerRosterContoller : MonoBehaviour
         playerConfig = Resources.Load("Players/Players") as PlayerConfig;
     }
 
-    public void IntantiatePlayerRosters(QUAVITIATeamPlayer quavitiaTeamPlayer)
+    public void InstantiatePlayerRosters(QUAVITIATeamPlayer quavitiaTeamPlayer)
     {
         // Requires a current player both in this slot and in otherPortrait, since both jersey
         // numbers are read below.
