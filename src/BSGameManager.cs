@@ -122,7 +122,7 @@ public class BSGameManager : MonoBehaviour {
     public GameObject timerPopup;
     public UnityEngine.UI.Text timerPopupText;
 
-    public GameObject BasketballPrefab;
+    public GameObject PlayerAvatarPrefab;
     public GameObject PlayerIndicatorPrefab;
     public GameObject PlayerControllerPrefab;
     public BTAsset aiBehaviorTree;
@@ -548,7 +548,7 @@ public class BSGameManager : MonoBehaviour {
 	private void CreatePlayers (out PlayerController playerController, Vector3 startingPosition, string name) {
 		var go = Instantiate (PlayerControllerPrefab) as GameObject;
 		playerController = go.GetComponent<PlayerController>();
-		var go2 = Instantiate (BasketballPrefab) as GameObject;
+		var go2 = Instantiate (PlayerAvatarPrefab) as GameObject;
 		go2.transform.parent = go.transform;
 		go.transform.position = startingPosition;
 		playerController.PlayerAvatarGO = go2;

@@ -24,20 +24,20 @@ public class EliminationTeam
     /// </summary>
     public float GetQuotient(List<Teams> enemies)
     {
-        float mq = 0;
-        float ow = 0;
+        float pointsFor = 0;
+        float pointsAgainst = 0;
 
         foreach(Matchup match in matchUps)
         {
             if (enemies.Contains(match.enemy))
             {
-                mq += match.myScore;
-                ow += match.enemyScore;
+                pointsFor += match.myScore;
+                pointsAgainst += match.enemyScore;
             }
         }
 
         // With no matchups against those enemies both sums are 0 and float division gives NaN.
-        return mq / ow;
+        return pointsFor / pointsAgainst;
 
     }
 
@@ -465,16 +465,16 @@ public class EliminationLogic : MonoBehaviour
 
     public EliminationTeam GetMyEnemyThisRound()
     {
-        foreach (CurrentBattle hehe in _currentMatchup)
+        foreach (CurrentBattle battle in _currentMatchup)
         {
-            if (hehe.teamA == _myTeam)
+            if (battle.teamA == _myTeam)
             {
-                return GetEliminationTeam(hehe.teamB);
+                return GetEliminationTeam(battle.teamB);
             }
 
-            if (hehe.teamB == _myTeam)
+            if (battle.teamB == _myTeam)
             {
-                return GetEliminationTeam(hehe.teamA);
+                return GetEliminationTeam(battle.teamA);
             }
         }
 

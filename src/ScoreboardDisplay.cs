@@ -114,14 +114,14 @@ public class ScoreboardDisplay : MonoBehaviour
 		// unpadded, e.g. 9.7 gives ":9".
 		int mins = (int)(gameClockRemaining / 60);
 		float secs = gameClockRemaining%60;
-		float cennes = (int)secs;
+		float wholeSecs = (int)secs;
 		
 		if(mins > 0)
 		{
-			gameClockLabel.text = string.Format("{0}:{1:00}",mins,cennes);
+			gameClockLabel.text = string.Format("{0}:{1:00}",mins,wholeSecs);
 		}else
 		{
-			gameClockLabel.text = string.Format(":{0}",cennes);
+			gameClockLabel.text = string.Format(":{0}",wholeSecs);
 		}
 		
 		// Court labels copy the main labels so both always match.

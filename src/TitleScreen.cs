@@ -24,14 +24,14 @@ public class TitleScreen : MonoBehaviour
     {
         PBAUIAnimationEvent quavitiaLogoAnim     = quavitiaLogo.GetComponent<PBAUIAnimationEvent>();
         PBAUIAnimationEvent renrivikLogoAnim  = renrivikLogo.GetComponent<PBAUIAnimationEvent>();
-        PBAUIAnimationEvent tapCatchAnim    = tapToStart.GetComponent<PBAUIAnimationEvent>();
+        PBAUIAnimationEvent tapToStartAnim    = tapToStart.GetComponent<PBAUIAnimationEvent>();
         PBAUIAnimationEvent quavitiaSlamLogoAnim = quavitiaSlamLogo.GetComponent<PBAUIAnimationEvent>();
 
         quavitiaLogoAnim.Play("quavitiaLogoAnim");
         renrivikLogoAnim.Play("renrivikLogoAnim");
-        tapCatchAnim.Play("tapToStartAnim");
+        tapToStartAnim.Play("tapToStartAnim");
         quavitiaSlamLogoAnim.Play ("quavitiaSlamLogoAnim");
-        StartCoroutine(WaitForIntro(quavitiaLogoAnim, renrivikLogoAnim, tapCatchAnim, quavitiaSlamLogoAnim));
+        StartCoroutine(WaitForIntro(quavitiaLogoAnim, renrivikLogoAnim, tapToStartAnim, quavitiaSlamLogoAnim));
     }
 
     // Taps are taken once every intro clip has stopped.
@@ -51,7 +51,7 @@ public class TitleScreen : MonoBehaviour
 
         PBAUIAnimationEvent quavitiaLogoAnim = quavitiaLogo.GetComponent<PBAUIAnimationEvent>();
         PBAUIAnimationEvent renrivikLogoAnim = renrivikLogo.GetComponent<PBAUIAnimationEvent>();
-        PBAUIAnimationEvent tapCatchAnim = tapToStart.GetComponent<PBAUIAnimationEvent>();
+        PBAUIAnimationEvent tapToStartAnim = tapToStart.GetComponent<PBAUIAnimationEvent>();
         PBAUIAnimationEvent quavitiaSlamLogoAnim = quavitiaSlamLogo.GetComponent<PBAUIAnimationEvent>();
 
         // Three intro clips play in reverse while the slam logo plays its own transition clip. The
@@ -59,7 +59,7 @@ public class TitleScreen : MonoBehaviour
         // GameObject.
         quavitiaLogoAnim.PlayBackward("quavitiaLogoAnim");
         renrivikLogoAnim.PlayBackward("renrivikLogoAnim");
-        tapCatchAnim.PlayBackward("tapToStartAnim");
+        tapToStartAnim.PlayBackward("tapToStartAnim");
         quavitiaSlamLogoAnim.Play ("QUAVITIASlamLogoToTitleScreenAnim");
         this.GetComponent<MainScreen>().ShowMainScreen();
     }

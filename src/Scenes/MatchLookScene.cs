@@ -10,7 +10,7 @@ public static class MatchLookScene
 {
 	public static void Build (BSGameManager gm)
 	{
-		gm.BasketballPrefab = Engine.Prefab(Avatar("Avatar"));
+		gm.PlayerAvatarPrefab = Engine.Prefab(Avatar("Avatar"));
 		gm.PlayerIndicatorPrefab = Engine.Prefab(Indicator());
 
 		CrowdControl crowd = new GameObject("Crowd").AddComponent<CrowdControl>();
