@@ -9,7 +9,7 @@ public class BSDebugger : MonoBehaviour {
 	public static BSDebugger instance {
 		get {
 			if (_instance == null) {
-				_instance = FindObjectOfType<BSDebugger>() as BSDebugger;
+				_instance = FindObjectOfType<BSDebugger>();
 				if (_instance == null) {
 					GameObject go = new GameObject();
 					go.name = "Debugger";

@@ -53,7 +53,6 @@ public class CourtModifier2 : MonoBehaviour {
 	private int GetIndexFromXY (int x, int y, int w) {
 		// Taking x modulo w wraps any x overflow onto the same row instead of spilling into the
 		// next one.
-		int value = x % w + y * w;
-		return value;
+		return x % w + y * w;
 	} 
 }

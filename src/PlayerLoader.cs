@@ -95,7 +95,6 @@ public class PlayerLoader : MonoBehaviour {
 
 		if ( ! willRotate) return;
 		// rotate children
-		Transform[] transformsTest = base.GetComponentsInChildren<Transform>();
 		// Only direct children are rotated, at 20 degrees per second.
 		for( int i = 0; i < base.transform.childCount; i++)
 		{

@@ -44,10 +44,7 @@ public class PlayerRatingAnalyzer  {
 			_speed *= dribble.GetValue();
 		}
 
-		float moveSpeed = 7.5f + ( _speed - .5f) * 2.5f;
-
-
-		return moveSpeed;
+		return 7.5f + ( _speed - .5f) * 2.5f;
 	}
 
 	public float GetSpeedBoost(float duration)
@@ -72,8 +69,7 @@ public class PlayerRatingAnalyzer  {
 		float _strength = strength.GetValue();
 		float opponentStrength = opponent.rating.strength.GetValue();
 		
-		float pushStrength = (_strength + 1f - opponentStrength) * .5f;
-		return pushStrength;
+		return (_strength + 1f - opponentStrength) * .5f;
 	}
 
 	public float DriveAccuracy()
@@ -283,10 +279,7 @@ public class PlayerRatingAnalyzer  {
 		
 		public float GetValue()
 		{
-			float rawValue = baseValue*.1f;
-			
-			
-			return rawValue;
+			return baseValue*.1f;
 		}
 	}
 }

@@ -67,77 +67,55 @@ public class PlayerSituationAnalyzer  {
 	{	
 		// The ball position is dropped one unit to compare against the player's reference point
 		// rather than the ball's raw height.
-		float distance = Vector3.Distance(player.position, player.ball.position + Vector3.down);
-		
-		return distance;
+		return Vector3.Distance(player.position, player.ball.position + Vector3.down);
 	}
 	
 	public float GetFloorDistanceFromBall()
 	{	
-		float distance = player.position.FloorDistance( player.ball.position + Vector3.down);
-		
-		return distance;
+		return player.position.FloorDistance( player.ball.position + Vector3.down);
 	}
 	
 	
 	public float GetDistanceFromBasket()
 	{	
-		Vector3 basketPosition = player.GetBasketPosition() ;
-		
-		float distance = Vector3.Distance(player.position, basketPosition);
-		
-		return distance;
+		return Vector3.Distance(player.position, player.GetBasketPosition());
 	}
 	
 	public float GetFloorDistanceFromBasket()
 	{	
-		float floorDistance = player.position.FloorDistance( player.GetBasketPosition());
-		
-		return floorDistance;
+		return player.position.FloorDistance( player.GetBasketPosition());
 	}
 	
 	
 	public float GetDistanceFromTeammate()
 	{	
-		float distance = Vector3.Distance(player.position, player.teammatePlayer.position);
-		
-		return distance;
+		return Vector3.Distance(player.position, player.teammatePlayer.position);
 	}
 	
 	public float GetFloorDistanceFromTeammate()
 	{	
-		float distance = player.position.FloorDistance(player.teammatePlayer.position);
-		
-		return distance;
+		return player.position.FloorDistance(player.teammatePlayer.position);
 	}
 	
 	
 	public float GetDistanceFromMatchup()
 	{	
-		float distance = Vector3.Distance(player.position, player.matchupPlayer.position);
-		
-		return distance;
+		return Vector3.Distance(player.position, player.matchupPlayer.position);
 	}
 	
 	public float GetFloorDistanceFromMatchup()
 	{	
-		float floorDistance = player.position.FloorDistance(player.matchupPlayer.position);
-		
-		return floorDistance;
+		return player.position.FloorDistance(player.matchupPlayer.position);
 	}
 	
 	public float GetDistanceFromMatchupTeammate()
 	{	
-		float distance = Vector3.Distance(player.position, player.matchupPlayer.teammatePlayer.position);
-		
-		return distance;
+		return Vector3.Distance(player.position, player.matchupPlayer.teammatePlayer.position);
 	}
 	
 	public float GetFloorDistanceFromMatchupTeammate()
 	{	
-		float floorDistance = player.position.FloorDistance(player.matchupPlayer.teammatePlayer.position);
-		
-		return floorDistance;
+		return player.position.FloorDistance(player.matchupPlayer.teammatePlayer.position);
 	}
 	
 	
@@ -162,29 +140,21 @@ public class PlayerSituationAnalyzer  {
 	/// </summary>
 	public float GetBasketMatchupThreat()
 	{	
-		float angle =  player.matchupPlayer.floorPosition.AngleBetweenPositions(player.floorPosition, player.basketController.fixedBasketPosition.FloorPosition());
-		
-		return angle;
+		return player.matchupPlayer.floorPosition.AngleBetweenPositions(player.floorPosition, player.basketController.fixedBasketPosition.FloorPosition());
 	}
 	
 	public float GetBasketMatchupTeammateThreat()
 	{	
-		float angle =  player.matchupPlayer.teammatePlayer.floorPosition.AngleBetweenPositions( player.floorPosition, player.basketController.fixedBasketPosition.FloorPosition());
-		
-		return angle;
+		return player.matchupPlayer.teammatePlayer.floorPosition.AngleBetweenPositions( player.floorPosition, player.basketController.fixedBasketPosition.FloorPosition());
 	}
 	
 	public float GetPassingMatchupThreat()
 	{	
-		float angle =  player.matchupPlayer.floorPosition.AngleBetweenPositions(player.floorPosition, player.teammatePlayer.floorPosition);
-		
-		return angle;
+		return player.matchupPlayer.floorPosition.AngleBetweenPositions(player.floorPosition, player.teammatePlayer.floorPosition);
 	}
 	
 	public float GetPassingMatchupTeammateThreat()
 	{	
-		float angle =  player.matchupPlayer.teammatePlayer.floorPosition.AngleBetweenPositions( player.floorPosition, player.teammatePlayer.floorPosition);
-		
-		return angle;
+		return player.matchupPlayer.teammatePlayer.floorPosition.AngleBetweenPositions( player.floorPosition, player.teammatePlayer.floorPosition);
 	}
 }

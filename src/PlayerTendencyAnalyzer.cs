@@ -59,9 +59,7 @@ public class PlayerTendencyAnalyzer  {
 
 	public float GetRandom()
 	{
-		float value = Random.value;
-
-		return value;
+		return Random.value;
 	}
 
 
@@ -71,9 +69,7 @@ public class PlayerTendencyAnalyzer  {
 		int quarter = BSGameManager.quarter;
 		int AILevel = BSGameplaySettings.difficulty_level;
 
-		int target = Random.Range(-10, 10);
-		
-		return target;
+		return Random.Range(-10, 10);
 	}
 	
 	/// <summary>

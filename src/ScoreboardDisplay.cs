@@ -100,8 +100,7 @@ public class ScoreboardDisplay : MonoBehaviour
 		if(currentShotClock == (int)shotClockRemaining) return;
 
 		currentShotClock = (int)shotClockRemaining;
-		float shotClockRemainingText = (int)shotClockRemaining;
-		shotClockLabel = string.Format("{0}",shotClockRemainingText);
+		shotClockLabel = string.Format("{0}",currentShotClock);
 	}
 	
 	public void UpdateGameClock(float gameClockRemaining)

@@ -71,9 +71,7 @@ public class ScreenshotUpload : MonoBehaviour {
 		headers.Add("Authorization", "Client-ID YOUR_IMGUR_CLIENT_ID");
 
 
-		byte[] boundary = data;
-		
-		form.AddBinaryData("image", boundary);
+		form.AddBinaryData("image", data);
 		
 		string url = "https://api.imgur.com/3/upload";
 		// Passing data and headers makes this a POST with the form as the body.
