@@ -892,7 +892,7 @@ public class BSGameManager : MonoBehaviour {
 	/// </summary>
 	private void OnPlayerInboundReady (PlayerController player) {
 		playersReadyCount++;
-		if (playersReadyCount >= 4) {
+		if (playersReadyCount >= playerReadyCountNeeded) {
 			isStarted = true;
 			playersReadyCount = 0;
 			TimeOn();

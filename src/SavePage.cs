@@ -12,15 +12,15 @@ public class SavePage : MonoBehaviour {
 
 	public void UserSave1 () {
 		// Each slot has its own save key. The result decides which setup screen comes next.
-		ContinueNextScreen(campaignManager.LoadCampaign("save1"));
+		ContinueNextScreen(campaignManager.LoadCampaign(CampaignManager.SAVE_1));
 	}
 
 	public void UserSave2 () {
-		ContinueNextScreen(campaignManager.LoadCampaign("save2"));
+		ContinueNextScreen(campaignManager.LoadCampaign(CampaignManager.SAVE_2));
 	}
 
 	public void UserSave3 () {
-		ContinueNextScreen(campaignManager.LoadCampaign("save3"));
+		ContinueNextScreen(campaignManager.LoadCampaign(CampaignManager.SAVE_3));
 	}
 
 	public void DeleteShit () {

@@ -146,7 +146,7 @@ public class CampaignTests
 		Open("Save1");
 		Choose("Kia", "Commissioner");
 		// Kia is not among the eight, so every series is decided by the simulation.
-		CampaignManager.instance.StartingPlayoffs(Enumerable.Range(0, 9).Where(t => t != 4).Select(t => (Teams)t).ToList());
+		CampaignManager.instance.StartingPlayoffs(Enumerable.Range(0, 9).Where(t => t != (int)Teams.Kia).Select(t => (Teams)t).ToList());
 		Restart();
 		Open("Save1");
 		PlayOffsLogic logic = Object.FindObjectOfType<PlayOffsLogic>();
