@@ -58,11 +58,9 @@ public class CrowdControl : MonoBehaviour {
 	}
 
 	void Update () {
-		// Inspector flags used to trigger a cheer or a sit once by hand. The second Cheer call
-		// returns early.
+		// Inspector flags used to trigger a cheer or a sit once by hand.
 		if (cheer) {
 			cheer = false;
-			Cheer();
 			Cheer();
 		}
 		if (sit) {
@@ -78,7 +76,6 @@ public class CrowdControl : MonoBehaviour {
 		isCheering = true;
 
 		foreach (GameObject obj in crowd) {
-			obj.GetComponent<Animator>().SetTrigger("StartCheer");
 			obj.GetComponent<Animator>().SetTrigger("StartCheer");
 			SetEmissionRate(heavyFlash);
 		}

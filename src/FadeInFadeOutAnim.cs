@@ -4,10 +4,6 @@ public class FadeInFadeOutAnim : MonoBehaviour
 {
     private Animator animator;
 
-    public FadeInFadeOutAnim()
-    {
-    }
-
     public void Start()
     {
         this.animator = base.GetComponent<Animator>();

@@ -151,7 +151,6 @@ public class QuarterScreen : MonoBehaviour
 		if(!isDebug)
 		{
 			GetMVPs();
-			GetMVPs();
 		}
 
 		// The halftime/final panel shows after quarter 2, or after quarter 4 or later when someone
